@@ -1,0 +1,58 @@
+using System;
+using System.Data.SqlClient;
+using System.Windows.Forms;
+
+
+
+namespace ADVANCEDSMSALL
+{
+    class backup
+    {
+        private SqlConnection connection1;
+        string servername = SystemInformation.ComputerName + "\\sqlexpress";
+        string connectionstring = "Data Source=.\\sqlexpress;Initial Catalog=SMSAllNew1;Integrated Security=True";
+        public int Backup_Database(string Location)
+        {
+            int result = 0;
+            using (SqlConnection myConn = new SqlConnection(connectionstring))
+            {
+                string datetime = DateTime.Now.ToLongDateString() + "-" + DateTime.Now.Hour + "-" + DateTime.Now.Minute + "-" + DateTime.Now.Second;
+                string location = Location + '\\' + datetime + "SMSAllNew1.bak";
+                using (SqlCommand myCommand = new SqlCommand("SET NOCOUNT OFF " + "BACKUP DATABASE [SMSAllNew1] TO  DISK = @location" + " WITH NOFORMAT, NOINIT,  NAME = N'SMSAllNew1-Full Database Backup', SKIP, NOREWIND, NOUNLOAD,  STATS = 10", myConn))
+                {
+                    myCommand.Parameters.AddWithValue("@location", location);
+                    myConn.Open();
+                    result = myCommand.ExecuteNonQuery();
+                    myConn.Close();
+                }
+            }
+            return result;
+        }
+
+        public int Restore_Database(string backup)
+        {
+            int result = 0;
+            connection1 = new SqlConnection("Data Source=" + servername + ";uid=sa;pwd=;database=master;Trusted_Connection=True;Integrated Security=true");
+            using (connection1)
+            {
+                string file = backup;
+                SqlCommand command = new SqlCommand("USE [master]\n" + 
+                                                    "ALTER DATABASE [SMSAllNew1] SET  SINGLE_USER WITH ROLLBACK IMMEDIATE\n" +
+                                                    "USE [master]",connection1);
+                command.CommandText = command.CommandText + "RESTORE DATABASE [SMSAllNew1] FROM " +  
+                                      "  DISK = @file" + " WITH  FILE = 1,  NOUNLOAD, STATS = 10";
+                command.Parameters.AddWithValue("@file", file);
+
+                using (command)
+                {
+                    connection1.Open();
+                    result = command.ExecuteNonQuery();
+                    connection1.Close();
+                }
+            }
+
+            return result;
+        
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System.Data;
+using SMS_Library.DraveLorSMS;
+
+namespace SMS_Library
+{
+    public class AdminDetails
+    {
+        /// <summary>
+        /// Passes the login to the web service and returns its table unchanged; a failed call
+        /// throws to the caller.
+        /// </summary>
+        public DataTable checkLogin(string username, string password)
+        {
+            Service1 servicemodel = new Service1();
+            servicemodel.PreAuthenticate = true;
+            servicemodel.Credentials = System.Net.CredentialCache.DefaultCredentials;
+            DataTable res = servicemodel.getAdminDetails(username, password);            
+            return res;
+        }
+
+        /// <summary>
+        /// Looks up by username only and returns the service's table as is.
+        /// </summary>
+        public DataTable checkpassword(string username)
+        {
+            Service1 servicemodel = new Service1();
+            servicemodel.PreAuthenticate = true;
+            servicemodel.Credentials = System.Net.CredentialCache.DefaultCredentials;
+            DataTable res = servicemodel.getAdminPassword(username);
+            return res;
+        }
+    }
+}

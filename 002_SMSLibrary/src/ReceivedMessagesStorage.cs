@@ -1,0 +1,105 @@
+using System;
+using System.Data;
+using System.IO;
+
+namespace SMS_Library
+{
+    public class ReceivedMessagesStorage
+    {
+        static DataTable ReceivedSmsTable;
+
+        /// <summary>
+        /// Runs once, before first use; every later call shares this one table.
+        /// </summary>
+        static ReceivedMessagesStorage()
+        {
+            ReceivedSmsTable = new DataTable("ReceivedSms");
+            LoadDataFromFile();    
+        }
+
+        private static void LoadDataFromFile()
+        {
+            // When the file exists its columns come from the stored schema; they are added by hand
+            // only for a fresh table.
+            if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + ("ReceivedSms.xml")))
+            {
+                FileStream fileStream1 = null;
+                try
+                {
+                    fileStream1 = new FileStream(AppDomain.CurrentDomain.BaseDirectory + ("ReceivedSms.xml"), FileMode.Open, FileAccess.Read);
+                    // A failed read is ignored and leaves the table possibly without columns, so a
+                    // later row Add may fail quietly.
+                    ReceivedSmsTable.ReadXml(fileStream1);
+                }
+                catch {   }
+                finally
+                {
+                    if (fileStream1 != null)
+                        fileStream1.Close();
+                }
+            }
+            else
+            {
+                ReceivedSmsTable.Columns.Add("Port");
+                ReceivedSmsTable.Columns.Add("From");
+                ReceivedSmsTable.Columns.Add("Date_Time");
+                ReceivedSmsTable.Columns.Add("Message");
+                ReceivedSmsTable.Columns.Add("Replied With");
+                ReceivedSmsTable.Columns.Add("Category");
+            }
+
+        }
+
+        /// <summary>
+        /// Adds one row and rewrites the whole file with its schema, so each save costs time in
+        /// proportion to the history.
+        /// </summary>
+        public static void StoreSms(CService sender, CIncomingMessage sms, string ReplyMessage,string category)
+        {
+            lock(ReceivedSmsTable)
+            {
+                FileStream fileStream1 = null;
+                try
+                {
+                    // Values must follow the column order: port, sender, date, text, reply,
+                    // category.
+                    ReceivedSmsTable.Rows.Add(new object[] { sender.serialDriver.portName, sms.originator
+                        , sms.date, sms.text ,ReplyMessage,category });
+                    fileStream1 =
+                       new FileStream(System.AppDomain.CurrentDomain.BaseDirectory + ("ReceivedSms.xml"),
+                       FileMode.Create,
+                       FileAccess.Write);
+                    ReceivedSmsTable.WriteXml(fileStream1, XmlWriteMode.WriteSchema);
+                }
+                catch{}
+                finally
+                {
+                    if (fileStream1 != null)
+                        fileStream1.Close();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Hands out the live table; callers reading it are not locked against StoreSms.
+        /// </summary>
+        public static DataTable GetReceivedMessages()
+        {
+            return ReceivedSmsTable;
+        }
+
+        public static void ClearAllMessages()
+        {
+            lock(ReceivedSmsTable)
+            {
+                if (ReceivedSmsTable != null)
+                    ReceivedSmsTable.Rows.Clear();
+                // Removing the file means the next start builds a fresh table with the default
+                // columns.
+                File.Delete(System.AppDomain.CurrentDomain.BaseDirectory + "ReceivedSms.xml");
+
+            }
+            
+        }
+    }
+}
