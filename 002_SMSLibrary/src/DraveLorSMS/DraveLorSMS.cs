@@ -18,6 +18,11 @@ namespace SMS_Library.DraveLorSMS {
         private System.Threading.SendOrPostCallback getAdminPasswordOperationCompleted;
         
         /// <remarks/>
+        public Service1() {
+            this.Url = global::SMS_Library.Properties.Settings.Default.SMS_Library_DraveLorSMS_Service1;
+        }
+        
+        /// <remarks/>
         public event InsertUserSendDetailsCompletedEventHandler InsertUserSendDetailsCompleted;
 
         /// <remarks/>
@@ -54,6 +59,156 @@ namespace SMS_Library.DraveLorSMS {
         public System.Data.DataTable getAdminPassword(string username) {
             object[] results = this.Invoke("getAdminPassword", new object[] {
                         username});
+            return ((System.Data.DataTable)(results[0]));
+        }
+
+        /// <remarks/>
+        [System.Diagnostics.DebuggerStepThroughAttribute()]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/UpdateUserPoints", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public void UpdateUserPoints(string UserId, string option, int Points, System.DateTime ValidFrom, System.DateTime ValidUpTo, bool Status) {
+            this.Invoke("UpdateUserPoints", new object[] {
+                        UserId,
+                        option,
+                        Points,
+                        ValidFrom,
+                        ValidUpTo,
+                        Status});
+        }
+
+        /// <remarks/>
+        [System.Diagnostics.DebuggerStepThroughAttribute()]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/getUserPoints", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataTable getUserPoints(string UserId, string option) {
+            object[] results = this.Invoke("getUserPoints", new object[] {
+                        UserId,
+                        option});
+            return ((System.Data.DataTable)(results[0]));
+        }
+
+        /// <remarks/>
+        [System.Diagnostics.DebuggerStepThroughAttribute()]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/getAllReport", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataTable getAllReport() {
+            object[] results = this.Invoke("getAllReport", new object[0]);
+            return ((System.Data.DataTable)(results[0]));
+        }
+
+        /// <remarks/>
+        [System.Diagnostics.DebuggerStepThroughAttribute()]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/getUserReport", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataTable getUserReport(string UserId) {
+            object[] results = this.Invoke("getUserReport", new object[] {
+                        UserId});
+            return ((System.Data.DataTable)(results[0]));
+        }
+
+        /// <remarks/>
+        [System.Diagnostics.DebuggerStepThroughAttribute()]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/getReportByDateTime", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataTable getReportByDateTime(System.DateTime FromDate, System.DateTime ToDate, string UserId) {
+            object[] results = this.Invoke("getReportByDateTime", new object[] {
+                        FromDate,
+                        ToDate,
+                        UserId});
+            return ((System.Data.DataTable)(results[0]));
+        }
+
+        /// <remarks/>
+        [System.Diagnostics.DebuggerStepThroughAttribute()]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/InsertNewUser", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public void InsertNewUser(string userId, string userName, string password, string firstName, string lastName, int age, string sex, string profession, string residentialaddress, string city, string state, string country, string mobileNO, string pinCode, string emailAddress, string CompanyName, string CompanyAddress, string companyPhone, string designation, string invitedby, string usermode, System.DateTime registeredDate) {
+            this.Invoke("InsertNewUser", new object[] {
+                        userId,
+                        userName,
+                        password,
+                        firstName,
+                        lastName,
+                        age,
+                        sex,
+                        profession,
+                        residentialaddress,
+                        city,
+                        state,
+                        country,
+                        mobileNO,
+                        pinCode,
+                        emailAddress,
+                        CompanyName,
+                        CompanyAddress,
+                        companyPhone,
+                        designation,
+                        invitedby,
+                        usermode,
+                        registeredDate});
+        }
+
+        /// <remarks/>
+        [System.Diagnostics.DebuggerStepThroughAttribute()]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/getUser", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataTable getUser(string UserName, string userMode) {
+            object[] results = this.Invoke("getUser", new object[] {
+                        UserName,
+                        userMode});
+            return ((System.Data.DataTable)(results[0]));
+        }
+
+        /// <remarks/>
+        [System.Diagnostics.DebuggerStepThroughAttribute()]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/getUserInfo", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataTable getUserInfo(string userName) {
+            object[] results = this.Invoke("getUserInfo", new object[] {
+                        userName});
+            return ((System.Data.DataTable)(results[0]));
+        }
+
+        /// <remarks/>
+        [System.Diagnostics.DebuggerStepThroughAttribute()]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/checkphoneNoAndMailid", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataTable checkphoneNoAndMailid(string phoneno, string emailid) {
+            object[] results = this.Invoke("checkphoneNoAndMailid", new object[] {
+                        phoneno,
+                        emailid});
+            return ((System.Data.DataTable)(results[0]));
+        }
+
+        /// <remarks/>
+        [System.Diagnostics.DebuggerStepThroughAttribute()]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ChangePassword", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataTable ChangePassword(string EmailId, string password, string newpassword) {
+            object[] results = this.Invoke("ChangePassword", new object[] {
+                        EmailId,
+                        password,
+                        newpassword});
+            return ((System.Data.DataTable)(results[0]));
+        }
+
+        /// <remarks/>
+        [System.Diagnostics.DebuggerStepThroughAttribute()]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/getAllUserNameandUserId", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataTable getAllUserNameandUserId() {
+            object[] results = this.Invoke("getAllUserNameandUserId", new object[0]);
+            return ((System.Data.DataTable)(results[0]));
+        }
+
+        /// <remarks/>
+        [System.Diagnostics.DebuggerStepThroughAttribute()]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/checkLoginDetails", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataTable checkLoginDetails(string userName, string Password) {
+            object[] results = this.Invoke("checkLoginDetails", new object[] {
+                        userName,
+                        Password});
+            return ((System.Data.DataTable)(results[0]));
+        }
+
+        /// <remarks/>
+        [System.Diagnostics.DebuggerStepThroughAttribute()]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/UpdatePassword", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataTable UpdatePassword(string userName, string Emailid, string UserId, char status) {
+            object[] results = this.Invoke("UpdatePassword", new object[] {
+                        userName,
+                        Emailid,
+                        UserId,
+                        status});
             return ((System.Data.DataTable)(results[0]));
         }
         

@@ -18,9 +18,8 @@ namespace ReadMessages
             Console.WriteLine("ReadMessages(): Synchronous Reading.");
             Console.WriteLine("  Using SMSLib API for .NET v1.0.3");
             Console.WriteLine();
-            // Set after construction; whatever the service requires before the device info can be
-            // read is not done here.
             srv.SimPin = "0000";
+            srv.Connect(false, false);
 
 
             Console.WriteLine("Mobile Device Information:");
@@ -34,7 +33,7 @@ namespace ReadMessages
             Console.WriteLine();
 
 
-            
+                srv.ReadMessages(msgList);
                 // transform to array
                 CIncomingMessage[] applist = new CIncomingMessage[msgList.Count];
                 msgList.CopyTo(applist, 0);

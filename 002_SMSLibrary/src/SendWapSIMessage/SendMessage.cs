@@ -26,6 +26,7 @@ namespace SendWapSIMessage
 			// Adjust if SIM uses PIN and Service Centre Number is available
 			srv.SimPin="0000";
 			srv.SmscNumber="";
+			srv.Connect(false, false);
 
 			// Display mobile device information
 			Console.WriteLine("Mobile Device Information:");
