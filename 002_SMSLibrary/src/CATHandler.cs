@@ -52,11 +52,12 @@ namespace SMS_Library
 		}
 
 		/// <summary>
-		/// The value a query answers, without the "+XXX: " prefix and the OK; "" on an error.
+		/// The value a query answers, without the echo, the "+XXX: " prefix and the OK; "" on an
+		/// error.
 		/// </summary>
 		internal string GetValue(string command)
 		{
-			string response = Command(command);
+			string response = Command(command).Replace(command + "\r", "");
 			if (!rxOK_2.Match(response).Success)
 				return "";
 			response = rxOK_2.Replace(response, "").Trim();

@@ -3,7 +3,6 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using SMS_Library;
 using Xunit;
@@ -21,9 +20,7 @@ namespace Tests.Account
 
         public SmsServiceFixture()
         {
-            string dir = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath);
-            while (!Directory.Exists(Path.Combine(dir, "stubs", "smsservice"))) dir = Path.GetDirectoryName(dir);
-            dir = Path.Combine(dir, "stubs", "smsservice");
+            string dir = Repo.Dir("stubs/smsservice");
             string admins = Path.Combine(dir, "admins.txt");
             string[] admin = File.ReadAllLines(admins)[0].Split(' ');
             AdminName = admin[0];

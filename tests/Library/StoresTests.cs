@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Tests.Library
 {
+    [Collection("Library files")]
     public class StoresTests
     {
         [Fact]
