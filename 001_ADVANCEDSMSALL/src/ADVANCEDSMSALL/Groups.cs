@@ -9,9 +9,9 @@ namespace ADVANCEDSMSALL
     class Groups
     {
         /// <summary>
-        /// Same local database and credentials as the pending list and template classes.
+        /// Same database and credentials as the pending list and template classes.
         /// </summary>
-        string connectionstring = "Data Source=.\\sqlexpress;initial Catalog=SMSAllNew1;Integrated Security=true";
+        string connectionstring = Properties.Settings.Default.SMSAllNew1ConnectionString;
         /// <summary>
         /// Run through an adapter's Fill, so whatever the procedure selects after deleting comes
         /// back as the table; if it selects nothing, the table is empty.

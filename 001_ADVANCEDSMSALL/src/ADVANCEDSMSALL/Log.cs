@@ -6,11 +6,11 @@ namespace ADVANCEDSMSALL
 {
     /// <summary>
     /// Writes, reads and deletes rows of the SQL Server log table through stored procedures on the
-    /// local SQL Express instance.
+    /// database of App.config's connection string.
     /// </summary>
     class Log
     {
-        private string connectionstring = "Data Source=.\\sqlexpress;initial Catalog=SMSAllNew1;Integrated Security=true";
+        private string connectionstring = Properties.Settings.Default.SMSAllNew1ConnectionString;
 
        /// <summary>
        /// Returns the row count reported by the procedure, which may be -1 if it sets NOCOUNT on.

@@ -12,10 +12,10 @@ namespace ADVANCEDSMSALL
     {
 
         /// <summary>
-        /// Every method opens a fresh connection to the local SQL Express instance with Windows
-        /// authentication, so the database must exist on this machine for the current Windows user.
+        /// Every method opens a fresh connection with the one connection string of App.config (a SQL
+        /// login: Mono's SqlClient reaches neither a named instance nor a Windows login).
         /// </summary>
-        string connectionstring = "Data Source=.\\sqlexpress;initial Catalog=SMSAllNew1;Integrated Security=true";
+        string connectionstring = Properties.Settings.Default.SMSAllNew1ConnectionString;
 
         /// <summary>
         /// Returns the rows affected as reported by the procedure; this can be -1 if the procedure

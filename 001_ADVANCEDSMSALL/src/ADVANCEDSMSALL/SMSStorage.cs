@@ -8,10 +8,10 @@ namespace ADVANCEDSMSALL
     class SMSStorage
     {
         /// <summary>
-        /// Points at the same local database as the other data classes; changing it here alone
-        /// would split saved templates from the rest of the data.
+        /// Points at the same database as the other data classes, through the one connection string
+        /// of App.config.
         /// </summary>
-        string connectionstring = "Data Source=.\\sqlexpress;initial Catalog=SMSAllNew1;Integrated Security=true";
+        string connectionstring = Properties.Settings.Default.SMSAllNew1ConnectionString;
 
         /// <summary>
         /// The caller picks the Id, so a clash with an existing row is settled by the procedure or

@@ -9,8 +9,7 @@ namespace ADVANCEDSMSALL
     class backup
     {
         private SqlConnection connection1;
-        string servername = SystemInformation.ComputerName + "\\sqlexpress";
-        string connectionstring = "Data Source=.\\sqlexpress;Initial Catalog=SMSAllNew1;Integrated Security=True";
+        string connectionstring = Properties.Settings.Default.SMSAllNew1ConnectionString;
         public int Backup_Database(string Location)
         {
             int result = 0;
@@ -32,7 +31,7 @@ namespace ADVANCEDSMSALL
         public int Restore_Database(string backup)
         {
             int result = 0;
-            connection1 = new SqlConnection("Data Source=" + servername + ";uid=sa;pwd=;database=master;Trusted_Connection=True;Integrated Security=true");
+            connection1 = new SqlConnection(new SqlConnectionStringBuilder(connectionstring) { InitialCatalog = "master" }.ConnectionString);
             using (connection1)
             {
                 string file = backup;
