@@ -27,6 +27,7 @@ namespace ADVANCEDSMSALL
                     prisaTroProcess.Kill();
                 }
             }
+            this.MainForm = new frmMain();
         }
 
         /// <summary>

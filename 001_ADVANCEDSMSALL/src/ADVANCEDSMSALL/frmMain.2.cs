@@ -743,6 +743,30 @@ namespace ADVANCEDSMSALL
             }
         }
 
+        private void todate_ValueChanged(object sender, EventArgs e)
+        {
+            try
+            {
+
+                DataTable dt1 = objreport.getSMSSentDetails(DateTime.Parse(DateTime.Parse(fromdate.Text).ToShortDateString() + " 12:00 AM"), DateTime.Parse(DateTime.Parse(todate.Text).ToShortDateString() + " 11:59 PM"), 'N');
+                for (int i = 0; i < dt1.Rows.Count; i++)
+                {
+                    dt1.Rows[i]["Status"] = dt1.Rows[i]["Status"].ToString() == "Y" ? " Sent " : " Failed ";
+                }
+                dgvReport.DataSource = null;
+                dgvReport.DataSource = dt1;
+                dgvReport.Columns["PortName"].HeaderText = "Port Name";
+                dgvReport.Columns["PersonName"].HeaderText = "Person Name";
+                dgvReport.Columns["GroupName"].HeaderText = "Group Name";
+                dgvReport.Columns["MobileNo"].HeaderText = "Mobile No";
+            }
+            catch (Exception ex)
+            {
+                objlog.InsertLogTable("Sending SMS", "Error", "todate_ValueChanged()", ex.StackTrace);
+                objclsLog.Write(ex);
+            }
+        }
+
 
         private void frmMain_Load(object sender, EventArgs e)
         {
@@ -821,6 +845,9 @@ namespace ADVANCEDSMSALL
                 // Every tick opens the port and sends AT, and the port is never closed here. When
                 // the port name no longer exists, this is taken to mean the device was unplugged.
                 SerialPort _PORT = new SerialPort(FinalPort);
+                // Mono: ReadExisting waits for a byte when none is buffered, which held the UI
+                // thread on a port that never answers; the timeout ends that wait with an exception.
+                _PORT.ReadTimeout = 100;
                 _PORT.Open();
                 _PORT.DiscardInBuffer();
                 _PORT.DiscardOutBuffer();

@@ -89,6 +89,31 @@ namespace ADVANCEDSMSALL
         }
 
         /// <summary>
+        /// Queues one message part for the common sender, with the schedule's name as the group,
+        /// the report type and the schedule row's ID.
+        /// </summary>
+        private void addingtodatatableforscheduler(string name, string mobileno, bool flashsms, string message, string schedulername, string typeofreport, int schedulerid)
+        {
+            try
+            {
+                DataRow dr = dtresultTableforSMSSending.NewRow();
+                dr["PersonName"] = name;
+                dr["MobileNo"] = mobileno;
+                dr["FlashSMS"] = flashsms;
+                dr["Message"] = message;
+                dr["GroupName"] = schedulername;
+                dr["TypeOfReport"] = typeofreport;
+                dr["SchedulerId"] = schedulerid;
+                dtresultTableforSMSSending.Rows.Add(dr);
+            }
+            catch (Exception ex)
+            {
+                objlog.InsertLogTable("Scheduler", "Information", "addingtodatatableforscheduler", ex.StackTrace);
+                objclsLog.Write(ex);
+            }
+        }
+
+        /// <summary>
         /// Removes later rows in the scheduler grid whose mobile number matches an earlier row. The
         /// first occurrence of each number is kept.
         /// </summary>
@@ -320,6 +345,35 @@ namespace ADVANCEDSMSALL
             }
         }
 
+        /// <summary>
+        /// Loads the stored templates into both message combos. isload keeps their selection
+        /// handlers from filling the messages while the combos are bound.
+        /// </summary>
+        public void showmessages()
+        {
+            try
+            {
+                isload = true;
+                dtsmsstorage = objstorage.getSMSStorage();
+                cmbMessages.DataSource = null;
+                cmbMessages.DataSource = dtsmsstorage.Copy();
+                cmbMessages.DisplayMember = "Title";
+                cmbMessages.ValueMember = "ID";
+                cmbMessages.SelectedIndex = -1;
+                cmbSchedulerMessages.DataSource = null;
+                cmbSchedulerMessages.DataSource = dtsmsstorage.Copy();
+                cmbSchedulerMessages.DisplayMember = "Title";
+                cmbSchedulerMessages.ValueMember = "ID";
+                cmbSchedulerMessages.SelectedIndex = -1;
+            }
+            catch (Exception ex)
+            {
+                objclsLog.Write(ex);
+                objlog.InsertLogTable("Sending SMS", "Error", "showmessages()", ex.StackTrace);
+            }
+            isload = false;
+        }
+
         private void cmbSchedulerGroupNames_SelectedIndexChanged(object sender, EventArgs e)
         {
             try
@@ -351,6 +405,33 @@ namespace ADVANCEDSMSALL
                 objclsLog.Write(ex);
                 objlog.InsertLogTable("Sending SMS", "Error", "cmbgroups_SelectedIndexChanged()", ex.StackTrace);
             }
+        }
+
+        /// <summary>
+        /// Loads the group members and fills every group combo with the group names.
+        /// </summary>
+        public void loadinggroups()
+        {
+            try
+            {
+                isload = true;
+                dtGroupdetails = objgroup.getGroupNames();
+                dtgroups = objgroup.getgroups();
+                foreach (ComboBox cmb in new ComboBox[] { cmbgroups, cmbSchedulerGroupNames, cmbSchedulerGroupNameforPendingList, cmbGroupname })
+                {
+                    cmb.DataSource = null;
+                    cmb.DataSource = dtgroups.Copy();
+                    cmb.DisplayMember = "GroupName";
+                    cmb.ValueMember = "GroupName";
+                    cmb.SelectedIndex = -1;
+                }
+            }
+            catch (Exception ex)
+            {
+                objclsLog.Write(ex);
+                objlog.InsertLogTable("Sending SMS", "Error", "loadinggroups()", ex.StackTrace);
+            }
+            isload = false;
         }
 
         private void txtStatus_TextChanged(object sender, EventArgs e)

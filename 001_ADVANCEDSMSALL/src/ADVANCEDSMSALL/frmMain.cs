@@ -43,11 +43,11 @@ namespace ADVANCEDSMSALL
         DataTable dtresultTableforSMSSending = new DataTable();
         List<COutgoingMessage> outmsg = new List<COutgoingMessage>();
         List<COutgoingMessage> outsinglemsg = new List<COutgoingMessage>();
+        static string strPathLog = AppDomain.CurrentDomain.BaseDirectory + "ErrorLog.txt";
         clsLog objclsLog = new clsLog(strPathLog, 10000);
         DataTable dtresulttableforreport = new DataTable();
         List<SmsReportModel> TempReport = new List<SmsReportModel>();
         bool firsttime = true;
-        ClsConnectionStatus objclsconnectionstatus = new ClsConnectionStatus();
         System.Windows.Forms.Timer timerconnect = new System.Windows.Forms.Timer();
         ToolStripButton btnfailurelist = new ToolStripButton();
         ToolStripButton btnClearReport = new ToolStripButton();
@@ -81,7 +81,6 @@ namespace ADVANCEDSMSALL
         #region SMS Library
         int Sent = 0, Failed = 0;
         int color = 0;
-        clsFlashSMsLib objclsflashsmslib = new clsFlashSMsLib();
         bool FlashSMSSignle = false;
         #endregion
 

@@ -1,0 +1,62 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ADVANCEDSMSALL;
+using Xunit;
+
+namespace Tests.Program
+{
+    /// <summary>
+    /// The program's tests share the database, and the form's start connects a CService (whose
+    /// Connect sets static flags other connections read): they run on their own, after the rest.
+    /// </summary>
+    [CollectionDefinition("Program database", DisableParallelization = true)]
+    public class ProgramCollection { }
+
+    [Collection("Program database")]
+    public class FormTests
+    {
+        static T Field<T>(frmMain form, string name)
+        {
+            return (T)typeof(frmMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        [Fact]
+        public void frmMain_shows_the_pending_list_and_the_sending_blocked_numbers()
+        {
+            string pending = DataTests.Number(), blocked = DataTests.Number(), schedulerBlocked = DataTests.Number();
+            new PendingList().insertPendingList(DateTime.Now, "Friends", "Asha", pending, 'N', "hello");
+            new BlockedList().InsertBlockedList(blocked, 'N');
+            new BlockedList().InsertBlockedList(schedulerBlocked, 'S');
+
+            // On a thread of its own, so the Windows Forms synchronization context the form
+            // installs stays off the test runner's threads.
+            Exception failure = null;
+            Thread thread = new Thread(() =>
+            {
+                try
+                {
+                    using (frmMain form = new frmMain())
+                    {
+                        form.Show();
+                        Application.DoEvents();
+                        DataGridView grid = Field<DataGridView>(form, "DGVPendingGroupName");
+                        Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => !r.IsNewRow && (string)r.Cells["MobileNo"].Value == pending);
+                        Assert.False(grid.Columns["TypeofPendingNumbers"].Visible);
+                        string[] list = Field<ListBox>(form, "btnRemoveDuplicatesforsendingsms").Items.Cast<object>().Select(o => o.ToString()).ToArray();
+                        Assert.Contains(blocked, list);
+                        Assert.DoesNotContain(schedulerBlocked, list);
+                        form.Close();
+                    }
+                }
+                catch (Exception e) { failure = e; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (failure != null) throw new Exception("frmMain", failure);
+        }
+    }
+}
