@@ -55,6 +55,7 @@ namespace ImporterAndExporter
                         {
                             sw.Write(dgv[column,row].Value.ToString() + "\r\n");
                         }
+                        else sw.Write("\r\n");
                     }
                    else
                    {
@@ -170,7 +171,8 @@ namespace ImporterAndExporter
                     //Save
                     Microsoft.Win32.RegistryKey ramu = Microsoft.Win32.Registry.CurrentUser;
                     ramu = ramu.OpenSubKey("Software\\Microsoft\\Office");
-                    string[] subkeys = ramu.GetSubKeyNames();
+                    // Mono only: its registry has no Office key (both branches below save alike).
+                    string[] subkeys = ramu == null ? new string[0] : ramu.GetSubKeyNames();
                     bool flag = false;
                     for (int i = 0; i < subkeys.Length; i++)
                     {
@@ -310,7 +312,7 @@ namespace ImporterAndExporter
 			
             string sql = "";
             OleDbConnection m_OleDbConnection;
-            m_OleDbConnection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0" + ";Data Source=" + filepath + ";user id=Admin;Password=;");
+            m_OleDbConnection = GlobalClass.NewOleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0" + ";Data Source=" + filepath + ";user id=Admin;Password=;");
             m_OleDbConnection.Open();
             
             sql = "";
@@ -387,7 +389,7 @@ namespace ImporterAndExporter
           ReleaseComObject(objAccess);
           string sql = "";
           OleDbConnection m_OleDbConnection;
-          m_OleDbConnection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0" + ";Data Source=" + filepath + ";user id=Admin;Password=;");
+          m_OleDbConnection = GlobalClass.NewOleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0" + ";Data Source=" + filepath + ";user id=Admin;Password=;");
           m_OleDbConnection.Open();
 
           sql = "Create Table " + QuoteIdentifier(TableName) + "(DateTime Text(50),FromEmailId Text(50))";

@@ -17,6 +17,8 @@ namespace ImporterAndExporter
             {
                 GlobalClass.frmSelection.ShowDialog();
             }
+            // Mono only: the wizard ends hidden, which leaves the form under it disabled.
+            if (target.FindForm() != null) target.FindForm().Enabled = true;
         }
 
         /// <summary>

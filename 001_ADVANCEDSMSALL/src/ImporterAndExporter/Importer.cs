@@ -28,8 +28,10 @@ namespace ImporterAndExporter
         {
             if (dgview != null && File.Exists(SourceFile) && TableName != null)
             {
-                ClearDataSourceAndRows(dgview);
+                // Made before the grid is cleared, so that where OleDb is missing (Mono) the grid
+                // stays as it was.
                 oleConnObj = getConnection(SourceFile);
+                ClearDataSourceAndRows(dgview);
                 if (CheckColumnNames(ColumnNames) && TableName.Trim().Length > 0)
                 {
                     string selectqry = getSelectQry(ColumnNames, TableName,SourceFile);
@@ -91,14 +93,17 @@ namespace ImporterAndExporter
                     dgview.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
                     string[] Rows;
                     string readtoend = strReader.ReadToEnd();
+                    // Mono on Linux only: ENTER is "\n" there, while lines may end in "\r\n" (as the
+                    // exporter writes them).
+                    if (RowSeperator == "\n") readtoend = readtoend.Replace("\r\n", "\n");
                     // Empty rows, such as blank lines, are dropped.
                     Rows = readtoend.Split(new string[] { RowSeperator }, StringSplitOptions.RemoveEmptyEntries);
 
                     for (int i = 0; i <= Rows.GetUpperBound(0); i++)
                     {
-                        // With no column separator the whole row becomes the mobile number and the
-                        // name is blank.
-                        if (ColumnSeperator != null)
+                        // With no column separator, or a row without it, the whole row becomes the
+                        // mobile number and the name is blank.
+                        if (ColumnSeperator != null && Rows[i].Contains(ColumnSeperator.ToString()))
                         {
                             string[] fields;
                             // StringSplitOptions.None keeps empty fields so positions stay fixed:
@@ -283,7 +288,7 @@ namespace ImporterAndExporter
                 connstring = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + GlobalClass.FilePath + ";Extended Properties=Excel 12.0;";
             else
                 throw new ArgumentException("Invalid File Format.\nIt must be Excel or Access");
-            return new OleDbConnection(connstring);
+            return GlobalClass.NewOleDbConnection(connstring);
         }
 
         /// <summary>

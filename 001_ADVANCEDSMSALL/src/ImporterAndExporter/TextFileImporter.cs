@@ -72,7 +72,9 @@ namespace ImporterAndExporter
 
         private void TextFileImporter_Load(object sender, EventArgs e)
         {
-
+            // Mono only: it raises Activated only under a window manager that reports the active
+            // window (none under xvfb-run), so the defaults are set on Load as well.
+            TextFileImporter_Activated(sender, e);
         }
     }
 }

@@ -31,7 +31,8 @@ namespace ImporterAndExporter
         private Ascend.Windows.Forms.GradientPanel panel1;
         private Ascend.Windows.Forms.GradientNavigationButton btnRemoveColumn;
         private DataTable dt = new DataTable();
-        private OleDbConnection con = new OleDbConnection();
+        // Made when a lookup runs (on Mono no OleDb object may be made: see GlobalClass).
+        private OleDbConnection con;
         private int x = 10;
         private int y = 10;
         private List<ComboBox> lstcbo = new List<ComboBox>();
@@ -75,7 +76,7 @@ namespace ImporterAndExporter
           
             try
             {
-                con.ConnectionString = getConnectionString();
+                con = GlobalClass.NewOleDbConnection(getConnectionString());
                 con.Open();
                 dt = con.GetSchema("Tables");
                 // The schema lists other kinds of objects too; only entries of type Table are
@@ -95,7 +96,7 @@ namespace ImporterAndExporter
             finally
             {
                 // Closing in finally means a failed lookup never leaves the file connection open.
-                con.Close();
+                if (con != null) con.Close();
             }
            
            
@@ -108,7 +109,7 @@ namespace ImporterAndExporter
             {
                 try
                 {
-                    con.ConnectionString = getConnectionString();
+                    con = GlobalClass.NewOleDbConnection(getConnectionString());
                     con.Open();
 
                     dt = con.GetSchema("Columns");
@@ -131,7 +132,7 @@ namespace ImporterAndExporter
                 }
                 finally
                 {
-                    con.Close();
+                    if (con != null) con.Close();
                 }
             }
 
@@ -186,9 +187,10 @@ namespace ImporterAndExporter
                     // Back and forward navigation.
                     this.Visible = false;
                 }
-                catch (OleDbException Ex)
+                catch (Exception Ex) when (Ex is OleDbException || Ex is NotSupportedException)
                 {
-                    // Only OleDbException is reported here; other exceptions leave the handler.
+                    // Only OleDb's failures, and (Mono only) its absence (see GlobalClass), are
+                    // reported here; other exceptions leave the handler.
                     MessageBox.Show(Ex.Message + "\r\n" + Ex.StackTrace, Application.ProductName);
                 }
 
@@ -203,7 +205,7 @@ namespace ImporterAndExporter
                     // For a ListBox target only the mobile-number column is imported.
                     im.ImportMe(dgv, GlobalClass.FilePath, cboTableName.Text, "[" + cboPhNumberColumn.Text + "]");
                 }
-                catch (OleDbException Ex)
+                catch (Exception Ex) when (Ex is OleDbException || Ex is NotSupportedException)
                 {
                     MessageBox.Show(Ex.Message + "\r\n" + Ex.StackTrace, Application.ProductName);
                 }

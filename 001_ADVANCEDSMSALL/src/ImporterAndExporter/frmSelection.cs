@@ -50,6 +50,8 @@ namespace ImporterAndExporter
             Visible = false;
             step.ShowDialog();
             step.Dispose();
+            // Mono only: a modal form hidden rather than closed leaves the forms under it disabled.
+            Enabled = true;
             if (!Visible) Close();
         }
 
