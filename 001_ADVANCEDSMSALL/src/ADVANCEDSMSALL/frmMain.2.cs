@@ -16,6 +16,113 @@ namespace ADVANCEDSMSALL
         #region This Code For ClosingForm Event
 
         /// <summary>
+        /// Starts a run. The rows are checked as the cell check does and the message must be
+        /// given; the numbers in the blocked list box are left out of the sending list, which
+        /// workerforsmssending then queues from its first row.
+        /// </summary>
+        private void btnSend_Click(object sender, EventArgs e)
+        {
+            objlog.InsertLogTable("Sending SMS", "Information", "btnSend_Click", "");
+            try
+            {
+                lblErrorMsg.Text = "";
+                dgvAddressList.EndEdit();
+                bool blnIsMobileNo = true, blnIsValid = true;
+                // Rows.Count includes the new-row placeholder, so more than one row is needed.
+                if (dgvAddressList.Rows.Count > 1)
+                {
+                    for (int i = 0; i < dgvAddressList.Rows.Count; i++)
+                    {
+                        if (!dgvAddressList.Rows[i].IsNewRow)
+                        {
+                            string strmobileno = dgvAddressList.Rows[i].Cells["MobileNo"].Value == null ? "" : dgvAddressList.Rows[i].Cells["MobileNo"].Value.ToString();
+                            if (strmobileno == "")
+                            {
+                                blnIsMobileNo = false;
+                            }
+                            // Ten characters as typed; the generator's numbers carry "+" and the
+                            // country code and are taken as they are.
+                            else if (strmobileno.Length != 10 && !strmobileno.StartsWith("+"))
+                            {
+                                blnIsValid = false;
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    blnIsMobileNo = false;
+                }
+                if (!blnIsMobileNo)
+                {
+                    lblErrorMsg.Text = " Please Enter MobileNo";
+                    return;
+                }
+                if (!blnIsValid)
+                {
+                    lblErrorMsg.Text = " Please Enter Valid MobileNo";
+                    return;
+                }
+                if (txtMessage.Text == "" || txtMessage.Text == null)
+                {
+                    MessageBox.Show("You must enter the message!!");
+                    return;
+                }
+
+                // The same columns btnStop builds, so a stop can queue the rest of this list.
+                dtsendingList = new DataTable();
+                dtsendingList.Columns.Add("Name");
+                dtsendingList.Columns.Add("Message");
+                dtsendingList.Columns.Add("MobileNo");
+                dtsendingList.Columns.Add("GroupName");
+                for (int i = 0; i < dgvAddressList.Rows.Count; i++)
+                {
+                    if (!dgvAddressList.Rows[i].IsNewRow)
+                    {
+                        string strmobileno = dgvAddressList.Rows[i].Cells["MobileNo"].Value.ToString();
+                        bool check = true;
+                        for (int k = 0; k < btnRemoveDuplicatesforsendingsms.Items.Count; k++)
+                        {
+                            if (strmobileno == btnRemoveDuplicatesforsendingsms.Items[k].ToString())
+                            { check = false; }
+                        }
+                        if (check)
+                        {
+                            DataRow row = dtsendingList.NewRow();
+                            row["Name"] = dgvAddressList.Rows[i].Cells["PersonName"].Value == null ? "" : dgvAddressList.Rows[i].Cells["PersonName"].Value.ToString();
+                            row["MobileNo"] = strmobileno;
+                            row["Message"] = txtMessage.Text;
+                            row["GroupName"] = cmbgroups.Text == null ? "" : cmbgroups.Text;
+                            dtsendingList.Rows.Add(row);
+                        }
+                    }
+                }
+                // A new run starts from the first row; Pause and Stop keep the place in startindex.
+                startindex = 0;
+                noofmessagessent = 0;
+                finishedstatus = false;
+                beforesendingsms = true;
+                sendbuttonstatus = true;
+                lblPending.Text = "Pending: " + dtsendingList.Rows.Count.ToString();
+                txtMessage.Enabled = false;
+                pbar.Visible = true;
+                btnSend.Enabled = false;
+                btnStop.Enabled = true;
+                btnPause.Enabled = true;
+                btnResume.Enabled = false;
+                if (!workerforsmssending.IsBusy)
+                {
+                    workerforsmssending.RunWorkerAsync();
+                }
+            }
+            catch (Exception ex)
+            {
+                objlog.InsertLogTable("Sending SMS", "Information", "btnSend_Click", ex.StackTrace);
+                objclsLog.Write(ex);
+            }
+        }
+
+        /// <summary>
         /// Ends a run. Buttons go back to the idle state, the numbers that were not sent go to the
         /// pending queue, and the form is cleared.
         /// </summary>
@@ -266,6 +373,9 @@ namespace ADVANCEDSMSALL
                 chkEnableCommonMsg.Enabled = false;
                 txtMessage.Enabled = true;
                 lblCount.Text = "Count:";
+                // A list bound from the pending or failure list goes back to the designed columns,
+                // which the cell check reads (Mono's Rows.Clear empties a bound list and keeps it).
+                if (dgvAddressList.DataSource != null) { dgvAddressList.DataSource = null; dgvAddressList.Columns.Clear(); dgvAddressList.Columns.AddRange(new DataGridViewColumn[] { PersonName, MobileNo }); }
                 dgvAddressList.Rows.Clear();
                 lblSentMsg.Text = "Sent: ";
                 lblFailedMsg.Text = "Failed: ";
@@ -302,8 +412,9 @@ namespace ADVANCEDSMSALL
                 {
                     if (e.ColumnIndex == MobileNo.Index)
                     {
-                        dgvAddressList.EndEdit();
-                        string strmobileno = dgvAddressList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value == null ? "" : dgvAddressList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
+                        // Mono: EndEdit here raised this event again without end (a stack overflow);
+                        // the typed text is read from the event instead.
+                        string strmobileno = e.FormattedValue == null ? "" : e.FormattedValue.ToString();
                         if (strmobileno != "")
                         {
                             // A number is accepted only if it has exactly 10 characters. Typing is
@@ -542,9 +653,10 @@ namespace ADVANCEDSMSALL
             try
             {
 
-                // Rows come back for the chosen date range with type 'N'. They are bound straight
-                // into the address grid and replace whatever list was there.
+                // Rows come back for the chosen date range with type 'N'; only the failed ones
+                // (Status 'N') are bound into the address grid, replacing whatever list was there.
                 DataTable dt1 = objreport.getSMSSentDetails(DateTime.Parse(DateTime.Parse(fromdate.Text).ToShortDateString() + " 12:00 AM"), DateTime.Parse(DateTime.Parse(todate.Text).ToShortDateString() + " 11:59 PM"), 'N');
+                dt1.DefaultView.RowFilter = "Status='N'";
                 dgvAddressList.DataSource = null;
                 // The columns are cleared so that the table's own columns take the place of the
                 // designed ones. The hide and rename calls below depend on these column names.
@@ -842,12 +954,17 @@ namespace ADVANCEDSMSALL
             try
             {
 
+                // Mono: a port is a device file that opens a second time while the library holds it
+                // (Windows refuses that), and the AT and read below took the modem's replies from
+                // the library; so only a port that is gone counts here, in Windows' words.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                {
+                    if (System.IO.File.Exists(FinalPort)) return;
+                    throw new System.IO.IOException("The port '" + FinalPort + "' does not exist.");
+                }
                 // Every tick opens the port and sends AT, and the port is never closed here. When
                 // the port name no longer exists, this is taken to mean the device was unplugged.
                 SerialPort _PORT = new SerialPort(FinalPort);
-                // Mono: ReadExisting waits for a byte when none is buffered, which held the UI
-                // thread on a port that never answers; the timeout ends that wait with an exception.
-                _PORT.ReadTimeout = 100;
                 _PORT.Open();
                 _PORT.DiscardInBuffer();
                 _PORT.DiscardOutBuffer();

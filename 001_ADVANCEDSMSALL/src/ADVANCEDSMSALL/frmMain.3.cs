@@ -404,6 +404,12 @@ namespace ADVANCEDSMSALL
             lblSchedulerCount.Text = "Count:" + txtSchedulerMessage.Text.Length;
         }
 
+        private void txtMessage_TextChanged(object sender, EventArgs e)
+        {
+            // As on the scheduler: characters, not message parts.
+            lblCount.Text = "Count:" + txtMessage.Text.Length;
+        }
+
         private void btnschedulersmsstorage_Click(object sender, EventArgs e)
         {
             try
@@ -450,7 +456,8 @@ namespace ADVANCEDSMSALL
                                     // Grids filled from a source that did not rename the columns
                                     // are read by position instead: column 0 for the name and
                                     // column 1 for the number.
-                                    if (ex.Message.Contains("Column named SchedulerName cannot be found"))
+                                    // Mono says "Column name SchedulerName cannot be found", .NET "Column named ...".
+                                    if (ex.Message.Contains("SchedulerName cannot be found"))
                                     {
                                         strname = dgvSchedulerMobileNos.Rows[i].Cells[0].Value.ToString();
                                         strmobileno = dgvSchedulerMobileNos.Rows[i].Cells[1].Value.ToString();
@@ -532,7 +539,8 @@ namespace ADVANCEDSMSALL
                         }
                         catch (Exception ex)
                         {
-                            if (ex.Message.Contains("Column named SchedulerMobileNo cannot be found"))
+                            // Mono says "Column name SchedulerMobileNo cannot be found", .NET "Column named ...".
+                            if (ex.Message.Contains("SchedulerMobileNo cannot be found"))
                             {
                                 strMobileNo = dgvSchedulerMobileNos.Rows[i].Cells[1].Value.ToString();
                             }
@@ -562,7 +570,8 @@ namespace ADVANCEDSMSALL
                             {
                                 // Falls back to positional columns when the named column is
                                 // missing, as in the validation step above.
-                                if (ex.Message.Contains("Column named SchedulerName cannot be found"))
+                                // Mono says "Column name SchedulerName cannot be found", .NET "Column named ...".
+                                if (ex.Message.Contains("SchedulerName cannot be found"))
                                 {
                                     Name = dgvSchedulerMobileNos.Rows[i].Cells[0].Value.ToString();
                                     MobileNo = dgvSchedulerMobileNos.Rows[i].Cells[1].Value.ToString();
@@ -754,6 +763,106 @@ namespace ADVANCEDSMSALL
             }
         }
 
+        private void btnRemove_Click(object sender, EventArgs e)
+        {
+            objlog.InsertLogTable("Sending SMS", "Information", "btnRemove_Click", "");
+            try
+            {
+                lblErrorMsg.Text = "";
+                if (btnRemoveDuplicatesforsendingsms.SelectedItems.Count > 0)
+                {
+                    // As the scheduler's twin, for the sending screen's numbers ('N').
+                    for (int i = (btnRemoveDuplicatesforsendingsms.SelectedItems.Count - 1); i >= 0; i--)
+                    {
+                        objblocked.DeleteBlockedList(btnRemoveDuplicatesforsendingsms.SelectedItems[i].ToString(), 'N');
+                        btnRemoveDuplicatesforsendingsms.Items.Remove(btnRemoveDuplicatesforsendingsms.SelectedItems[i].ToString());
+                    }
+                }
+                else
+                {
+                    lblErrorMsg.Text = " Please Select MobileNos before Deleting";
+                }
+            }
+            catch (Exception ex)
+            {
+                objclsLog.Write(ex);
+            }
+        }
+        private void btnAdd_Click(object sender, EventArgs e)
+        {
+            objlog.InsertLogTable("Sending SMS", "Information", "btnAdd_Click", "");
+            try
+            {
+                lblErrorMsg.Text = "";
+                if (txtMobileNo.Text != "")
+                {
+                    if (txtMobileNo.Text.Length == 10)
+                    {
+                        bool blnIsIndate = true;
+                        for (int i = 0; i < btnRemoveDuplicatesforsendingsms.Items.Count; i++)
+                        {
+                            if (btnRemoveDuplicatesforsendingsms.Items[i].ToString() == txtMobileNo.Text)
+                            {
+                                blnIsIndate = false;
+                            }
+                        }
+                        if (blnIsIndate)
+                        {
+                            btnRemoveDuplicatesforsendingsms.Items.Add(txtMobileNo.Text);
+                            objblocked.InsertBlockedList(txtMobileNo.Text, 'N');
+                        }
+                        txtMobileNo.Text = "";
+                    }
+                    else
+                    {
+                        lblErrorMsg.Text = "Enter Valid MobileNo";
+                    }
+                }
+                else
+                {
+                    lblErrorMsg.Text = "Enter MobileNo";
+                }
+            }
+            catch (Exception ex)
+            {
+                objclsLog.Write(ex);
+            }
+        }
+
+        /// <summary>
+        /// Loads the sending screen's pending rows ('N') of the chosen dates into the address list
+        /// and removes them from the pending list, as the scheduler's date-wise twin does.
+        /// </summary>
+        private void btnPendingList_Click(object sender, EventArgs e)
+        {
+            objlog.InsertLogTable("Sending SMS", "Information", "btnPendingList_Click", "");
+            try
+            {
+                DateTime from = DateTime.Parse(DateTime.Parse(dtpfromdateforpending.Text).ToShortDateString() + " 12:00 AM");
+                DateTime to = DateTime.Parse(DateTime.Parse(dtpTodateforPending.Text).ToShortDateString() + " 11:59 PM");
+                status = true;
+                dgvAddressList.DataSource = null;
+                dgvAddressList.Columns.Clear();
+                status = false;
+                System.Data.DataTable dt = dtpendinglist.Copy();
+                dt.DefaultView.RowFilter = "DateTime >='" + from + "' AND DateTime <= '" + to + "' AND TypeofPendingNumbers='N'";
+                objpending.DeletePendingList_DateWise(from, to, 'N');
+                dgvAddressList.DataSource = dt.DefaultView.ToTable();
+                dgvAddressList.Columns["GroupName"].Visible = false;
+                dgvAddressList.Columns["DateTime"].Visible = false;
+                dgvAddressList.Columns["TypeofPendingNumbers"].Visible = false;
+                // Named as the designed columns, which Send, Stop and the duplicate remover read.
+                dgvAddressList.Columns["Name"].Name = "PersonName";
+                dgvAddressList.Columns["PersonName"].HeaderText = "Name";
+                dgvAddressList.Columns["MobileNo"].HeaderText = "Mobile No";
+                displaypending();
+            }
+            catch (Exception ex)
+            {
+                objlog.InsertLogTable("Sending SMS", "Information", "btnPendingList_Click", ex.StackTrace);
+                objclsLog.Write(ex);
+            }
+        }
 
         private void btnAddSchedulerPendingDateWise_Click(object sender, EventArgs e)
         {

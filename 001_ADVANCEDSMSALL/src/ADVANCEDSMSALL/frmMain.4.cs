@@ -89,8 +89,72 @@ namespace ADVANCEDSMSALL
         }
 
         /// <summary>
-        /// Queues one message part for the common sender, with the schedule's name as the group,
-        /// the report type and the schedule row's ID.
+        /// Runs on the background worker. Queues the rows of dtsendingList from startindex for the
+        /// common sender, one at a time: the next row waits until the sender has taken the queue,
+        /// so a pause or a stop leaves every row not yet queued in the list. noofmessagessent
+        /// counts the rows queued; Pause and Stop read it into startindex.
+        /// </summary>
+        private void workerforsmssending_DoWork(object sender, DoWorkEventArgs e)
+        {
+            try
+            {
+                beforesendingsms = false;
+                for (int i = startindex; i < dtsendingList.Rows.Count; i++)
+                {
+                    if (workerforsmssending.CancellationPending)
+                    {
+                        e.Cancel = true;
+                        return;
+                    }
+                    // Long texts go whole; the library sends them in parts. Type 'N' marks the
+                    // sending screen's reports.
+                    addingtodatatableforscheduler(dtsendingList.Rows[i]["Name"].ToString(), dtsendingList.Rows[i]["MobileNo"].ToString(), false, dtsendingList.Rows[i]["Message"].ToString(), dtsendingList.Rows[i]["GroupName"].ToString(), "N", 0);
+                    noofmessagessent++;
+                    while (dtresultTableforSMSSending.Rows.Count > 0 && !workerforsmssending.CancellationPending)
+                    {
+                        Thread.Sleep(100);
+                    }
+                }
+                finishedstatus = true;
+            }
+            catch (Exception excp)
+            {
+                objlog.InsertLogTable("Sending SMS", "Information", "workerforsmssending_DoWork", excp.StackTrace);
+                objclsLog.Write(excp);
+            }
+        }
+
+        /// <summary>
+        /// Runs on the background worker that timer1 restarts while connected. Sends the queued
+        /// rows of both screens in order; a row leaves the queue once it is sent, and its group and
+        /// type go to dtresulttableforreport for srv_MessageProcessed, one row per message.
+        /// </summary>
+        private void CommonSMSSending_DoWork(object sender, DoWorkEventArgs e)
+        {
+            try
+            {
+                while (dtresultTableforSMSSending.Rows.Count > 0)
+                {
+                    DataRow dr = dtresultTableforSMSSending.Rows[0];
+                    COutgoingMessage msg = new COutgoingMessage(dr["PersonName"].ToString(), dr["MobileNo"].ToString(), dr["Message"].ToString());
+                    msg.FlashSms = bool.Parse(dr["FlashSMS"].ToString());
+                    outmsg.Clear();
+                    outmsg.Add(msg);
+                    dtresulttableforreport.Rows.Add(dr["GroupName"], dr["TypeOfReport"]);
+                    srv.SendMessage(outmsg, 1);
+                    dtresultTableforSMSSending.Rows.Remove(dr);
+                }
+            }
+            catch (Exception excp)
+            {
+                objlog.InsertLogTable("Sending SMS", "Information", "CommonSMSSending_DoWork", excp.StackTrace);
+                objclsLog.Write(excp);
+            }
+        }
+
+        /// <summary>
+        /// Queues one message part for the common sender, with the group (the schedule's name for
+        /// the scheduler), the report type and the schedule row's ID (0 from the sending screen).
         /// </summary>
         private void addingtodatatableforscheduler(string name, string mobileno, bool flashsms, string message, string schedulername, string typeofreport, int schedulerid)
         {

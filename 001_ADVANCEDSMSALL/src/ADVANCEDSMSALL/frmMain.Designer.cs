@@ -359,6 +359,8 @@ namespace ADVANCEDSMSALL
             bgwconnect.RunWorkerCompleted += bgwconnect_RunWorkerCompleted;
             workerforstatesandProviders.DoWork += workerforstatesandProviders_DoWork;
             workerforstatesandProviders.RunWorkerCompleted += workerforstatesandProviders_RunWorkerCompleted;
+            workerforsmssending.DoWork += workerforsmssending_DoWork;
+            CommonSMSSending.DoWork += CommonSMSSending_DoWork;
             workerforScheduledMessages.DoWork += workerforScheduledMessages_DoWork;
             workerforScheduledMessages.RunWorkerCompleted += workerforScheduledMessages_RunWorkerCompleted;
             timer1.Tick += timer1_Tick;
@@ -372,6 +374,8 @@ namespace ADVANCEDSMSALL
             dgvAddressList.RowsRemoved += dgvAddressList_RowsRemoved;
             txtStatus.TextChanged += txtStatus_TextChanged;
             cmbboxSpecialCharacter.SelectedIndexChanged += cmbboxSpecialCharacter_SelectedIndexChanged;
+            btnSend.Click += btnSend_Click;
+            txtMessage.TextChanged += txtMessage_TextChanged;
             btnStop.Click += btnStop_Click;
             btnPause.Click += btnPause_Click;
             btnResume.Click += btnResume_Click;
@@ -385,6 +389,9 @@ namespace ADVANCEDSMSALL
             txtmobilenosingle.KeyPress += txtmobilenosingle_KeyPress;
             DGVPendingGroupName.RowStateChanged += DGVPendingGroupName_RowStateChanged;
             btnExportPending.Click += btnExportPending_Click;
+            btnPendingList.Click += btnPendingList_Click;
+            btnAdd.Click += btnAdd_Click;
+            btnRemove.Click += btnRemove_Click;
             btnAddforProvider.Click += btnAddforProvider_Click;
             btnUpdateforProvider.Click += btnUpdateforProvider_Click;
             btnclearforProvider.Click += btnclearforProvider_Click;

@@ -354,19 +354,18 @@ namespace ADVANCEDSMSALL
                 // portname only names the core log file.
                 srv = new CService(strportname, 1, "", "");
                 srv.log.Level = (CLogger.LogLevel)10;
-                srv.log.SetStream(AppDomain.CurrentDomain.BaseDirectory + "Core_Log" + portname + ".txt");
+                // Mono: a port is a path (/dev/ttyUSB0), which made no file name and sent the log to
+                // the console; only its last part goes into the file name.
+                srv.log.SetStream(AppDomain.CurrentDomain.BaseDirectory + "Core_Log" + System.IO.Path.GetFileName(portname) + ".txt");
 
-                // Handlers are attached after Connect returns, so a DeviceConnected event raised
-                // during Connect itself would not reach srv_DeviceConnected.
-                srv.Connect(false, false);
-
-
+                // Handlers are attached before Connect, which raises DeviceConnected at its end.
                 srv.DeviceConnected += new ConnectedEventHandler(srv_DeviceConnected);
                 srv.MessageProcessed += new MessageProcessedEventHandler(srv_MessageProcessed);
 
 
                 srv.DeviceDisconnected += new DisConnectedEventHandler(srv_DeviceDisconnected);
                 srv.MissedCall += new MissedCallEventHandler(srv_MissedCall);
+                srv.Connect(false, false);
             }
 
             catch (Exception ex)
@@ -417,14 +416,10 @@ namespace ADVANCEDSMSALL
             if (dtresulttableforreport.Rows.Count > 0)
             {
 
-                // The guard tests dtresulttableforreport, but the values are read from row 0 of
-                // dtresultTableforSMSSending; when the report table has rows and the sending table
-                // has none, Rows[0] throws and the handler stops before any report is recorded.
-                typeofreport = char.Parse(dtresultTableforSMSSending.Rows[0]["TypeOfReport"].ToString());
-                Groupname = dtresultTableforSMSSending.Rows[0]["GroupName"].ToString();
-                // Only the report table is consumed here, one row per MessageProcessed event; the
-                // sending table keeps its first row, so every event reads the same group name and
-                // report type from it.
+                // CommonSMSSending adds one row (group, type) to the report table for each message
+                // it sends; each MessageProcessed event takes and removes the first one.
+                typeofreport = char.Parse(dtresulttableforreport.Rows[0]["TypeOfReport"].ToString());
+                Groupname = dtresulttableforreport.Rows[0]["GroupName"].ToString();
                 dtresulttableforreport.Rows.RemoveAt(0);
             }
 
@@ -596,7 +591,7 @@ namespace ADVANCEDSMSALL
         {
             // The connection state is taken from the label text, so changing either status string
             // breaks this branch.
-            if (lblErrorMsg.Text == "Device Connected")
+            if (lblErrorMsg.Text == "Device Connected" && btnConnect.Enabled)
             {
                 try
                 {
@@ -614,8 +609,8 @@ namespace ADVANCEDSMSALL
                     pbar.Visible = false;
                     btnPause.Enabled = false;
                     btnStop.Enabled = false;
-                    // The sending table is rebuilt on every tick while the label reads "Device
-                    // Connected", which drops any queued rows each time.
+                    // Runs once per connection (Connect is disabled just above), so the tables
+                    // are new only after connecting and no queued row is dropped.
                     dtresultTableforSMSSending = new DataTable();
                     dtresultTableforSMSSending.Columns.Add("PersonName");
                     dtresultTableforSMSSending.Columns.Add("MobileNo");
@@ -723,6 +718,8 @@ namespace ADVANCEDSMSALL
                     lblErrorMsg.Text = "";
                     objlog.InsertLogTable("Connect", "Information", " btnConnect_Click", "");
                     strportname = cmbPort.Text;
+                    // timer2 watches the port being connected, not only the one detected at start.
+                    FinalPort = strportname;
                     pbar.Visible = true;
                     // Sets a 30-second limit for the connection to succeed. If the label does not
                     // reach "Device Connected" first, timerconnect_Tick reports the failure.
