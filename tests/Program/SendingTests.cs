@@ -14,120 +14,6 @@ using Xunit;
 namespace Tests.Program
 {
     /// <summary>
-    /// One frmMain on a thread of its own (its message loop running), connected to one GSM modem
-    /// stand-in, for all the sending tab's tests: the form's start first tries the port it detects,
-    /// which with a serial port and no modem behind it takes the library's timeouts (about 30 s).
-    /// Message boxes are answered and their texts kept; a save dialog is given SavePath.
-    /// </summary>
-    public sealed class SendingForm : IDisposable
-    {
-        internal readonly Modem Modem = new Modem();
-        public readonly List<string> Boxes = new List<string>();
-        public string SavePath;
-        frmMain form;
-        readonly Thread thread;
-
-        /// <summary>
-        /// Mono's WindowsFormsSynchronizationContext posts through one control made on the first
-        /// thread of the process that used Windows Forms (another test's, ended by then), so the
-        /// form's BackgroundWorkers would never complete (IsBusy stays true): this form's thread
-        /// gets a context that posts to itself.
-        /// </summary>
-        sealed class OwnThread : SynchronizationContext
-        {
-            readonly Control control = new Control();
-            public OwnThread() { control.CreateControl(); }
-            public override void Post(SendOrPostCallback d, object state) { control.BeginInvoke(d, state); }
-            public override void Send(SendOrPostCallback d, object state) { control.Invoke(d, state); }
-            public override SynchronizationContext CreateCopy() { return this; }
-        }
-        OwnThread context;
-
-        public SendingForm()
-        {
-            ManualResetEvent shown = new ManualResetEvent(false);
-            thread = new Thread(() =>
-            {
-                WindowsFormsSynchronizationContext.AutoInstall = false;
-                SynchronizationContext.SetSynchronizationContext(context = new OwnThread());
-                form = new frmMain();
-                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 };
-                answer.Tick += (s, e) => Answer();
-                answer.Start();
-                form.Shown += (s, e) => shown.Set();
-                Application.Run(form);
-                answer.Dispose();
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            shown.WaitOne();
-            try
-            {
-                Run(f =>
-                {
-                    Assert.True(SendingTests.Wait(() => !SendingTests.Field<BackgroundWorker>(f, "bgwconnect").IsBusy, 90));
-                    Connect(f);
-                });
-            }
-            catch { Dispose(); throw; }
-        }
-
-        public void Connect(frmMain f)
-        {
-            SendingTests.Field<ComboBox>(f, "cmbPort").Text = Modem.Port;
-            SendingTests.Click(f, "btnConnect");
-            Assert.True(SendingTests.Wait(() => SendingTests.Field<Control>(f, "lblErrorMsg").Text == "Device Connected" && SendingTests.Field<Button>(f, "btnSend").Enabled));
-        }
-
-        /// <summary>
-        /// Runs body on the form's thread; the form is cleared first.
-        /// </summary>
-        public void Run(Action<frmMain> body)
-        {
-            Exception failure = null;
-            form.Invoke((MethodInvoker)(() =>
-            {
-                // Invoke runs this in the caller's context: the form's workers are to post here.
-                SynchronizationContext.SetSynchronizationContext(context);
-                try { SendingTests.Click(form, "btnClear"); body(form); }
-                catch (Exception e) { failure = e; }
-            }));
-            if (failure != null) throw new Exception("frmMain", failure);
-        }
-
-        void Answer()
-        {
-            foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
-            {
-                // Mono's message box keeps its text in msgbox_text.
-                FieldInfo text = open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                if (text != null)
-                {
-                    Boxes.Add((string)text.GetValue(open));
-                    open.Close();
-                }
-                else if (open.Modal && open != form)
-                {
-                    // Mono's save dialog: its file name box and its Save button.
-                    SaveFileDialog dialog = SendingTests.Field<SaveFileDialog>(form, "saveFileDialog1");
-                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = SavePath;
-                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
-                }
-            }
-        }
-
-        public void Dispose()
-        {
-            // Mono finalizes the tray icon again when the test domain unloads, by then without a
-            // display: hidden here, it has nothing left to take down.
-            form.Invoke((MethodInvoker)(() => { SendingTests.Click(form, "btnDisconnect"); SendingTests.Field<NotifyIcon>(form, "notifyIcon1").Visible = false; form.Close(); }));
-            thread.Join();
-            WindowsFormsSynchronizationContext.AutoInstall = true;
-            Modem.Dispose();
-        }
-    }
-
-    /// <summary>
     /// The sending tab's jobs (P2 to P7) through frmMain's handlers, with the GSM modem and SQL
     /// Server stand-ins running.
     /// </summary>
@@ -141,7 +27,7 @@ namespace Tests.Program
 
         internal static T Field<T>(frmMain form, string name)
         {
-            return (T)typeof(frmMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return (T)typeof(frmMain).GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         /// <summary>

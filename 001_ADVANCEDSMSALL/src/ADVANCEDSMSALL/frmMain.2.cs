@@ -795,7 +795,9 @@ namespace ADVANCEDSMSALL
             try
             {
 
+                // As the sending tab's twin: only the failed rows (Status 'N').
                 DataTable dt1 = objreport.getSMSSentDetails(DateTime.Parse(DateTime.Parse(Schedulerfromdate.Text).ToShortDateString() + " 12:00 AM"), DateTime.Parse(DateTime.Parse(Schedulertodate.Text).ToShortDateString() + " 11:59 PM"), 'S');
+                dt1.DefaultView.RowFilter = "Status='N'";
                 dgvSchedulerMobileNos.DataSource = null;
                 dgvSchedulerMobileNos.Columns.Clear();
                 dgvSchedulerMobileNos.DataSource = dt1;

@@ -175,6 +175,130 @@ namespace ADVANCEDSMSALL
                 objclsLog.Write(ex);
             }
         }
+        private void btnAddingStates_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (txtStateName.Text != "" && txtStateName.Text != null)
+                {
+                    objlog.InsertLogTable("Generating Mobile Numbers", "Information", "btnAddingStates_Click", "");
+                    // As for the providers: 0 inserts, and a return of -1 is treated as failure.
+                    int i = objstatesandprovider.InsertStates(0, txtStateName.Text);
+                    if (i != -1)
+                    {
+                        if (workerforStates.IsBusy != true)
+                        {
+                            workerforStates.RunWorkerAsync();
+                        }
+                        MessageBox.Show(" Saved Successfully");
+                    }
+                    else
+                    {
+                        MessageBox.Show(" Error in Updation");
+                    }
+                }
+                else
+                {
+                    MessageBox.Show(" Please Enter State Name");
+                }
+            }
+            catch (Exception ex)
+            {
+                objlog.InsertLogTable("Sending SMS", "Error", "btnAddingStates_Click()", ex.StackTrace);
+                objclsLog.Write(ex);
+            }
+        }
+        private void btnClearStates_Click(object sender, EventArgs e)
+        {
+            objlog.InsertLogTable("Generating Mobile Numbers", "Information", "btnClearStates_Click", "");
+            try
+            {
+                txtStateName.Text = "";
+                btnAddingStates.Enabled = true;
+                btnUpdatingStates.Enabled = false;
+                stateidforstates = 0;
+            }
+            catch (Exception ex)
+            {
+                objlog.InsertLogTable("Sending SMS", "Error", "btnClearStates_Click()", ex.StackTrace);
+                objclsLog.Write(ex);
+            }
+        }
+        private void btnUpdatingStates_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (txtStateName.Text != "" && txtStateName.Text != null)
+                {
+                    objlog.InsertLogTable("Generating Mobile Numbers", "Information", "btnUpdatingStates_Click", "");
+                    // stateidforstates is the row clicked in the grid; Clear resets it to 0.
+                    int i = objstatesandprovider.InsertStates(stateidforstates, txtStateName.Text);
+                    if (i != -1)
+                    {
+                        if (workerforStates.IsBusy != true)
+                        {
+                            workerforStates.RunWorkerAsync();
+                        }
+                        // The providers' rows carry the state's name, which the generator filters on.
+                        if (workerforstatesandProviders.IsBusy != true)
+                        {
+                            workerforstatesandProviders.RunWorkerAsync();
+                        }
+                        MessageBox.Show(" Updated Successfully");
+                    }
+                    else
+                    {
+                        MessageBox.Show(" Error in Updation");
+                    }
+                }
+                else
+                {
+                    MessageBox.Show(" Please Enter State Name");
+                }
+            }
+            catch (Exception ex)
+            {
+                objlog.InsertLogTable("Sending SMS", "Error", "btnUpdatingStates_Click()", ex.StackTrace);
+                objclsLog.Write(ex);
+            }
+        }
+        private void workerforStates_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            try
+            {
+                // As the providers' worker: only the field is filled here, off the UI thread.
+                dtstates = new DataTable();
+                dtstates = objstatesandprovider.getStates();
+            }
+            catch
+            {
+            }
+        }
+        private void workerforStates_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        {
+            try
+            {
+                dgvStates.DataSource = null;
+                dgvStates.DataSource = dtstates;
+                dgvStates.Columns["StateId"].Visible = false;
+                dgvStates.Columns["StateName"].HeaderText = "State Name";
+                // The provider handlers read the state's id from SelectedValue; the generator
+                // filters the providers by the state's name (Text), from the first state on: the
+                // members are set before the list, whose binding selects that state.
+                foreach (ComboBox cmb in new ComboBox[] { cmbstateforProvider, cbostate })
+                {
+                    cmb.DataSource = null;
+                    cmb.ValueMember = "StateId";
+                    cmb.DisplayMember = "StateName";
+                    cmb.DataSource = dtstates.Copy();
+                }
+                cmbstateforProvider.SelectedIndex = -1;
+            }
+            catch (Exception ex)
+            {
+                objclsLog.Write(ex);
+            }
+        }
         private void btnGenerate_Click(object sender, EventArgs e)
         {
             // The existing list is only cleared when "add with existing" is unchecked; otherwise
@@ -428,6 +552,24 @@ namespace ADVANCEDSMSALL
                 objclsLog.Write(ex);
             }
         }
+        private void btnSMSStorage_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                objlog.InsertLogTable("Sending SMS", "Information", "btnSMSStorage_Click", "");
+                frmSMSStorage objframsmsstorage = new frmSMSStorage();
+                DialogResult dr = objframsmsstorage.ShowDialog();
+                if (dr == DialogResult.OK)
+                {
+                    showmessages();
+                }
+            }
+            catch (Exception ex)
+            {
+                objlog.InsertLogTable("Sending SMS", "Error", "btnSMSStorage_Click()", ex.StackTrace);
+                objclsLog.Write(ex);
+            }
+        }
         private void btnSaveSchedulerSettings_Click(object sender, EventArgs e)
         {
             try
@@ -601,17 +743,21 @@ namespace ADVANCEDSMSALL
 
                 ImporterAndExporter.ImportExport objImportExport = new ImporterAndExporter.ImportExport();
                 objImportExport.Import(dgvSchedulerMobileNos);
-                // Imported columns are renamed to the Scheduler names that the validation and save
-                // code look up by name.
-                dgvSchedulerMobileNos.Columns["Name"].Name = "SchedulerName";
+                // The importer's columns (PersonName, MobileNo) are renamed to the Scheduler names
+                // that the validation and save code look up by name.
                 dgvSchedulerMobileNos.Columns["PersonName"].HeaderText = "Name";
-                dgvSchedulerMobileNos.Columns["MobileNo"].Name = "SchedulerMobileNo";
+                dgvSchedulerMobileNos.Columns["PersonName"].Name = "SchedulerName";
                 dgvSchedulerMobileNos.Columns["MobileNo"].HeaderText = "Mobile No";
-                status = false;
+                dgvSchedulerMobileNos.Columns["MobileNo"].Name = "SchedulerMobileNo";
             }
             catch (Exception ex)
             {
                 objclsLog.Write(ex);
+            }
+            finally
+            {
+                // Also after a cancelled import, which leaves no PersonName column to rename.
+                status = false;
             }
         }
         private void btnSchedulerExport_Click(object sender, EventArgs e)
@@ -881,7 +1027,7 @@ namespace ADVANCEDSMSALL
                 dt.DefaultView.RowFilter = "DateTime >='" + DateTime.Parse(DateTime.Parse(dtpSchedulerFromDate.Text).ToShortDateString() + " 12:00 AM") + "' AND DateTime <= '" + DateTime.Parse(DateTime.Parse(dtpSchedulerTodate.Text).ToShortDateString() + " 11:59 PM") + "'AND TypeofPendingNumbers='S'";
                 // Pending rows are removed from the store after their copy has been taken, so the
                 // grid still shows them once they are gone from storage.
-                objpending.DeletePendingList_DateWise(DateTime.Parse(DateTime.Parse(dtpfromdateforpending.Text).ToShortDateString() + " 12:00 AM"), DateTime.Parse(DateTime.Parse(dtpTodateforPending.Text).ToShortDateString() + " 11:59 PM"), 'S');
+                objpending.DeletePendingList_DateWise(DateTime.Parse(DateTime.Parse(dtpSchedulerFromDate.Text).ToShortDateString() + " 12:00 AM"), DateTime.Parse(DateTime.Parse(dtpSchedulerTodate.Text).ToShortDateString() + " 11:59 PM"), 'S');
                 dgvSchedulerMobileNos.DataSource = null;
                 dgvSchedulerMobileNos.DataSource = dt.DefaultView.ToTable();
                 dgvSchedulerMobileNos.Columns["GroupName"].Visible = false;
@@ -890,7 +1036,7 @@ namespace ADVANCEDSMSALL
                 // Renaming the column lets the save code find the names without falling back to
                 // positional columns.
                 dgvSchedulerMobileNos.Columns["Name"].Name = "SchedulerName";
-                dgvSchedulerMobileNos.Columns["PersonName"].HeaderText = "Name";
+                dgvSchedulerMobileNos.Columns["SchedulerName"].HeaderText = "Name";
                 displaypending();
             }
             catch (Exception ex)

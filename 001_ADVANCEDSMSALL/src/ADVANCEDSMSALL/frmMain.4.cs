@@ -409,6 +409,27 @@ namespace ADVANCEDSMSALL
             }
         }
 
+        private void cmbMessages_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!isload)
+                {
+                    DataTable dtTemplates = dtsmsstorage.Copy();
+                    dtTemplates.DefaultView.RowFilter = "ID=" + int.Parse(cmbMessages.SelectedValue.ToString());
+                    if (dtTemplates.DefaultView.ToTable().Rows.Count > 0)
+                    {
+                        txtMessage.Text = dtTemplates.DefaultView.ToTable().Rows[0]["Message"].ToString();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                objclsLog.Write(ex);
+                objlog.InsertLogTable("Sending SMS", "Error", "cmbMessages_SelectedIndexChanged()", ex.StackTrace);
+            }
+        }
+
         /// <summary>
         /// Loads the stored templates into both message combos. isload keeps their selection
         /// handlers from filling the messages while the combos are bound.
@@ -468,6 +489,68 @@ namespace ADVANCEDSMSALL
             {
                 objclsLog.Write(ex);
                 objlog.InsertLogTable("Sending SMS", "Error", "cmbgroups_SelectedIndexChanged()", ex.StackTrace);
+            }
+        }
+
+        private void cmbgroups_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!isload)
+                {
+                    DataTable dtMobilenos = dtGroupdetails.Copy();
+                    dtMobilenos.DefaultView.RowFilter = "GroupName='" + cmbgroups.Text.Replace("'", "''") + "'";
+                    dgvAddressList.Columns.Clear();
+                    dgvAddressList.DataSource = null;
+                    dgvAddressList.DataSource = dtMobilenos.DefaultView.ToTable();
+                    dgvAddressList.Columns["Id"].Visible = false;
+                    dgvAddressList.Columns["GroupName"].Visible = false;
+                    // PersonName and MobileNo are already the names Send, Stop and the duplicate
+                    // remover read.
+                    dgvAddressList.Columns["PersonName"].HeaderText = "Name";
+                    dgvAddressList.Columns["MobileNo"].HeaderText = "Mobile No";
+                }
+            }
+            catch (Exception ex)
+            {
+                objclsLog.Write(ex);
+                objlog.InsertLogTable("Sending SMS", "Error", "cmbgroups_SelectedIndexChanged()", ex.StackTrace);
+            }
+        }
+
+        /// <summary>
+        /// Group upkeep; its changes are stored at once, so the group lists are reloaded however
+        /// it is closed.
+        /// </summary>
+        private void btnGroup_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                objlog.InsertLogTable("Sending SMS", "Information", "btnGroup_Click", "");
+                frmGroups objfrmgroups = new frmGroups();
+                objfrmgroups.ShowDialog();
+                loadinggroups();
+            }
+            catch (Exception ex)
+            {
+                objlog.InsertLogTable("Sending SMS", "Error", "btnGroup_Click()", ex.StackTrace);
+                objclsLog.Write(ex);
+            }
+        }
+
+        private void button6_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                objlog.InsertLogTable("Scheduler", "Information", "button6_Click", "");
+                frmGroups objfrmgroups = new frmGroups();
+                objfrmgroups.ShowDialog();
+                loadinggroups();
+            }
+            catch (Exception ex)
+            {
+                objlog.InsertLogTable("Scheduler", "Error", "button6_Click()", ex.StackTrace);
+                objclsLog.Write(ex);
             }
         }
 
@@ -586,12 +669,32 @@ namespace ADVANCEDSMSALL
                 // form into update mode for that state's provider.
                 if (e.RowIndex != -1)
                 {
-                    stateidforprovider = int.Parse(dgvStatesandProvider.Rows[e.RowIndex].Cells["StateId"].Value.ToString());
+                    // The row's own Id, which Update sends as the provider's @Id.
+                    stateidforprovider = int.Parse(dgvStatesandProvider.Rows[e.RowIndex].Cells["Id"].Value.ToString());
                     txtStartingNo.Text = dgvStatesandProvider.Rows[e.RowIndex].Cells["StartingNumber"].Value.ToString();
                     cmbstateforProvider.Text = dgvStatesandProvider.Rows[e.RowIndex].Cells["StateName"].Value.ToString();
                     cmbProvider.Text = dgvStatesandProvider.Rows[e.RowIndex].Cells["ProviderName"].Value.ToString();
                     btnUpdateforProvider.Enabled = true;
                     btnAddforProvider.Enabled = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                objclsLog.Write(ex);
+            }
+        }
+
+        private void dgvStates_CellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            try
+            {
+                // As for the providers: a row click switches to update mode for that state.
+                if (e.RowIndex != -1)
+                {
+                    stateidforstates = int.Parse(dgvStates.Rows[e.RowIndex].Cells["StateId"].Value.ToString());
+                    txtStateName.Text = dgvStates.Rows[e.RowIndex].Cells["StateName"].Value.ToString();
+                    btnUpdatingStates.Enabled = true;
+                    btnAddingStates.Enabled = false;
                 }
             }
             catch (Exception ex)

@@ -266,6 +266,9 @@ namespace ADVANCEDSMSALL
 
             // Scheduler: report (the date pickers and buttons are added by addingdatetimepickerforScheduler)
             Put(tab, lblScheduledErrorMsg = new Panel(), 5, 505, 700, 190, null);
+            // A panel shows no text: the messages the handlers give lblScheduledErrorMsg are shown
+            // in the scheduler's message strip above.
+            lblScheduledErrorMsg.TextChanged += delegate { lblSchedulererrormsg.Text = lblScheduledErrorMsg.Text; };
             Strip(lblScheduledErrorMsg, tsScheduler = new ToolStrip(), 0, 700);
             Grid(lblScheduledErrorMsg, dgvSchedulerReport = new DataGridView(), 0, 25, 700, 165, true);
 
@@ -357,6 +360,8 @@ namespace ADVANCEDSMSALL
             faTabStripItem6.Enter += faTabStripItem6_Enter;
             bgwconnect.DoWork += bgwconnect_DoWork;
             bgwconnect.RunWorkerCompleted += bgwconnect_RunWorkerCompleted;
+            workerforStates.DoWork += workerforStates_DoWork;
+            workerforStates.RunWorkerCompleted += workerforStates_RunWorkerCompleted;
             workerforstatesandProviders.DoWork += workerforstatesandProviders_DoWork;
             workerforstatesandProviders.RunWorkerCompleted += workerforstatesandProviders_RunWorkerCompleted;
             workerforsmssending.DoWork += workerforsmssending_DoWork;
@@ -374,6 +379,10 @@ namespace ADVANCEDSMSALL
             dgvAddressList.RowsRemoved += dgvAddressList_RowsRemoved;
             txtStatus.TextChanged += txtStatus_TextChanged;
             cmbboxSpecialCharacter.SelectedIndexChanged += cmbboxSpecialCharacter_SelectedIndexChanged;
+            cmbgroups.SelectedIndexChanged += cmbgroups_SelectedIndexChanged;
+            btnGroup.Click += btnGroup_Click;
+            cmbMessages.SelectedIndexChanged += cmbMessages_SelectedIndexChanged;
+            btnSMSStorage.Click += btnSMSStorage_Click;
             btnSend.Click += btnSend_Click;
             txtMessage.TextChanged += txtMessage_TextChanged;
             btnStop.Click += btnStop_Click;
@@ -392,6 +401,10 @@ namespace ADVANCEDSMSALL
             btnPendingList.Click += btnPendingList_Click;
             btnAdd.Click += btnAdd_Click;
             btnRemove.Click += btnRemove_Click;
+            btnAddingStates.Click += btnAddingStates_Click;
+            btnUpdatingStates.Click += btnUpdatingStates_Click;
+            btnClearStates.Click += btnClearStates_Click;
+            dgvStates.CellClick += dgvStates_CellClick;
             btnAddforProvider.Click += btnAddforProvider_Click;
             btnUpdateforProvider.Click += btnUpdateforProvider_Click;
             btnclearforProvider.Click += btnclearforProvider_Click;
@@ -406,6 +419,7 @@ namespace ADVANCEDSMSALL
             btnSave.Click += btnSave_Click;
             dgvSchedulerMobileNos.RowStateChanged += dgvSchedulerMobileNos_RowStateChanged;
             cmbSchedulerGroupNames.SelectedIndexChanged += cmbSchedulerGroupNames_SelectedIndexChanged;
+            button6.Click += button6_Click;
             cmbSchedulerMessages.SelectedIndexChanged += cmbSchedulerMessages_SelectedIndexChanged;
             btnschedulersmsstorage.Click += btnschedulersmsstorage_Click;
             txtSchedulerMessage.TextChanged += txtSchedulerMessage_TextChanged;
