@@ -26,8 +26,9 @@ namespace Tests.Program
         [Fact]
         public void frmMain_shows_the_pending_list_and_the_sending_blocked_numbers()
         {
-            string pending = DataTests.Number(), blocked = DataTests.Number(), schedulerBlocked = DataTests.Number();
+            string pending = DataTests.Number(), schedulerPending = DataTests.Number(), blocked = DataTests.Number(), schedulerBlocked = DataTests.Number();
             new PendingList().insertPendingList(DateTime.Now, "Friends", "Asha", pending, 'N', "hello");
+            new PendingList().insertPendingList(DateTime.Now, "Evening", "Ravi", schedulerPending, 'S', "hi");
             new BlockedList().InsertBlockedList(blocked, 'N');
             new BlockedList().InsertBlockedList(schedulerBlocked, 'S');
 
@@ -45,6 +46,9 @@ namespace Tests.Program
                         DataGridView grid = Field<DataGridView>(form, "DGVPendingGroupName");
                         Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => !r.IsNewRow && (string)r.Cells["MobileNo"].Value == pending);
                         Assert.False(grid.Columns["TypeofPendingNumbers"].Visible);
+                        DataGridView scheduler = Field<DataGridView>(form, "dgvSchedulerPending");
+                        Assert.Contains(scheduler.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["MobileNo"].Value == schedulerPending);
+                        Assert.DoesNotContain(scheduler.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["MobileNo"].Value == pending);
                         string[] list = Field<ListBox>(form, "btnRemoveDuplicatesforsendingsms").Items.Cast<object>().Select(o => o.ToString()).ToArray();
                         Assert.Contains(blocked, list);
                         Assert.DoesNotContain(schedulerBlocked, list);

@@ -1057,6 +1057,9 @@ namespace ADVANCEDSMSALL
                 DGVPendingGroupName.Columns["GroupName"].HeaderText = "Group Name";
                 DGVPendingGroupName.Columns["MobileNo"].HeaderText = "Mobile No";
                 DGVPendingGroupName.Columns["TypeofPendingNumbers"].Visible = false;
+                // The scheduler tab's pending grid shows the scheduler's own rows ('S').
+                dgvSchedulerPending.DataSource = objpending.getSchedulerPending();
+                dgvSchedulerPending.Columns["TypeofPendingNumbers"].Visible = false;
             }
             catch (Exception ex)
             {
