@@ -118,7 +118,10 @@ namespace SMS_Library
 				default:
 					throw new OopsException();
 			}
-			return (length > this.MaxSize() )?true:false;
+			// With both ports set, GetPDU adds the port header (7 bytes, 8 septets in 7-bit) even
+			// to a single part, so it takes room from the text.
+			int udh = (srcPort != -1 && dstPort != -1) ? (encoding == MessageEncoding.Enc7Bit ? 8 : 7) : 0;
+			return (length > this.MaxSize() - udh )?true:false;
 		}
 
 		/// <summary>
@@ -129,9 +132,12 @@ namespace SMS_Library
 		{
 			int total=0;
 
-			// Eight is reserved for the UDH whatever the encoding. For example, 200 chars in 7-bit
-			// give max 152, so 200/152 = 1, and since 152 < 200 the result is 2 parts.
-			int max=MaxSize() - 8;	// 8=UDH length
+			// The same UDH length that GetPDU passes to GetPart: 7 bytes, or 13 with ports; 7-bit
+			// pads 13 to 14 and counts septets. For example, 200 chars in 7-bit without ports give
+			// max 160-8 = 152, so 200/152 = 1, and since 152 < 200 the result is 2 parts.
+			int udh = (srcPort != -1 && dstPort != -1) ? 13 : 7;
+			if (encoding == MessageEncoding.Enc7Bit) udh = ((udh == 13 ? 14 : 7) << 3) / 7;
+			int max=MaxSize() - udh;
 			int length;
 
 			switch(type)
@@ -531,7 +537,8 @@ namespace SMS_Library
 			for (int i=0;i<size;i++)
 				srcBuffer[i] = dst[i];
 
-			bits = new System.Collections.BitArray(srcBuffer.Length*8);
+			// One spare byte: the loop below reads up to bit 7n, and bit 1 for empty text.
+			bits = new System.Collections.BitArray((srcBuffer.Length+1)*8);
 
 			int bitcount=0;
 

@@ -84,9 +84,10 @@ namespace SMS_Library
 
 		#region Public Functions
 		/// <summary>
-		/// FixPdu fills {URL1}, {URL2} and {TEXT}. The rest of the pattern goes out as it stands.
+		/// FixPdu fills {URL1}, {URL2}, {SIGNAL} (the action and any dates) and {TEXT}. The rest of
+		/// the pattern goes out as it stands.
 		/// </summary>
-		internal readonly string PDU_PATTERN = "25060803AE81EAAF82B48401056A0045C6{URL1}03{URL2}00080103{TEXT}000101";		internal string siPdu="";
+		internal readonly string PDU_PATTERN = "25060803AE81EAAF82B48401056A0045C6{URL1}03{URL2}00{SIGNAL}0103{TEXT}000101";		internal string siPdu="";
 
 		/// <summary>
 		/// Returns the Data PDU of a WapPushSI
@@ -119,6 +120,9 @@ namespace SMS_Library
 			}
 			siPdu = siPdu.Replace("{TEXT}", pdu);
 
+			// Action signal-none (05) to delete (09), then the created (0A) and si-expires (10) dates
+			siPdu = siPdu.Replace("{SIGNAL}", (0x05 + (int)signal).ToString("X2") + DateAttribute("0A", createDate) + DateAttribute("10", expireDate));
+
 			string str = this.hRef.ToString();
 
 			// Attach Protocol identifier (URL1)
@@ -127,10 +131,11 @@ namespace SMS_Library
 				if(str.ToString().IndexOf(ProtocolBytes[i,0])==0)
 				{
 					siPdu = siPdu.Replace("{URL1}", ProtocolBytes[i,1]);
-					str = str.Replace(ProtocolBytes[i,0], "");
+					str = str.Substring(ProtocolBytes[i,0].Length);
 					break;
 				}
 			}
+			siPdu = siPdu.Replace("{URL1}", "0B");	// any other scheme: plain href, the whole link inline
 
 			// Attach Domain (URL2)
 			pdu="";
@@ -168,6 +173,18 @@ namespace SMS_Library
 				}
 			}
 			siPdu = siPdu.Replace("{URL2}", pdu);
+		}
+
+		/// <summary>
+		/// A date attribute as opaque data: the 14 digits yyyyMMddhhmmss (UTC), two to an octet,
+		/// trailing zero octets left out; nothing for an unset date (MinValue).
+		/// </summary>
+		static string DateAttribute(string token, DateTime date)
+		{
+			if(date == DateTime.MinValue) return "";
+			string digits = date.ToUniversalTime().ToString("yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
+			while(digits.EndsWith("00")) digits = digits.Substring(0, digits.Length - 2);
+			return token + "C3" + (digits.Length >> 1).ToString("X2") + digits;
 		}
 		#endregion
 

@@ -56,14 +56,26 @@ namespace Tests.Library
             Assert.StartsWith("07912143658709F1" + "5100" + To + "0000FF" + "A0" + "060804001F0201", part1);
             Assert.StartsWith("07912143658709F1" + "5100" + To + "0000FF" + "38" + "060804001F0202", part2);
             Assert.Equal(152 * 7 / 8, (part1.Length - part1.IndexOf("060804001F0201") - 14) / 2);
+
+            // With ports the header takes 8 septets of a single part and 16 of each split one.
+            msg = new COutgoingMessage("+919876543210", new string('a', 155), false) { SrcPort = 1, DstPort = 2 };
+            Assert.True(msg.IsBig());
+            msg.Text = new string('a', 300);
+            Assert.Equal(3, msg.GetNoOfParts());
+            Assert.Contains("0C050400020001" + "080400010303", msg.GetPDU("", 1, 3));
         }
 
         [Fact]
         public void WapServiceIndicationCarriesPortsAndTheEncodedUrl()
         {
             CWapSIMessage msg = new CWapSIMessage("+919876543210", new Uri("http://www.example.com/x"), "Hi");
-            string si = "25060803AE81EAAF82B48401056A0045C6" + "0D" + "03" + "6578616D706C65008503" + "78" + "00080103" + "4869" + "000101";
+            string si = "25060803AE81EAAF82B48401056A0045C6" + "0D" + "03" + "6578616D706C65008503" + "78" + "00050103" + "4869" + "000101";
             Assert.Equal("005100" + To + "0014FF" + "2E" + "0605040B8423F0" + si, msg.GetPDU("", 0, 0));
+            // The signal is the action (signal-none 05 .. delete 09); dates go as opaque created (0A)
+            // and si-expires (10), trailing zero octets left out.
+            msg = new CWapSIMessage("+919876543210", new Uri("http://www.example.com/x"), new DateTime(2026, 12, 14, 10, 30, 0, DateTimeKind.Utc),
+                new DateTime(2027, 1, 1, 0, 0, 0, DateTimeKind.Utc), CWapSIMessage.Signals.Delete, "Hi");
+            Assert.Contains("78" + "00" + "09" + "0AC3062026121410" + "30" + "10C30420270101" + "0103" + "4869", msg.GetPDU("", 0, 0));
         }
 
         [Theory]
