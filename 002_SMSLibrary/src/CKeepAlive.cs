@@ -139,9 +139,9 @@ namespace SMS_Library
 
                 Regex rx_indication = new Regex("\\s*\\+CMTI:\\s*\".*\"[,\\s]*", RegexOptions.IgnoreCase); //+CMTI: "ME",1
 
-                // Greedy, so it spans from the first quote to the last quote on the response, not
-                // just the first quoted field.
-                Regex rx_callerNumber = new Regex("\".*\"", RegexOptions.IgnoreCase);
+                // Lazy, so it takes the first quoted field (the number), not all up to the last
+                // quote of the response.
+                Regex rx_callerNumber = new Regex("\".*?\"", RegexOptions.IgnoreCase);
 
                 string callerNumber = "";
 
@@ -338,12 +338,12 @@ namespace SMS_Library
 
                             // get data here
                             srv.RunReceived(srv, new MessageReceivedEventArgs(_msg));
-                            // The whole file is one keyword, compared without regard to case; a
-                            // match blocks the sender.
+                            // The whole file, trimmed, is one keyword, compared without regard to
+                            // case; a match blocks the sender, and an empty file blocks no one.
                             if (File.Exists(System.AppDomain.CurrentDomain.BaseDirectory + "\\IncomingSMS\\MessageToBlock.txt"))
                             {
-                                string MessageToBlock = System.IO.File.ReadAllText(System.AppDomain.CurrentDomain.BaseDirectory + "\\IncomingSMS\\MessageToBlock.txt");
-                                if (_msg.text.ToUpper().Contains(MessageToBlock.ToUpper()))
+                                string MessageToBlock = System.IO.File.ReadAllText(System.AppDomain.CurrentDomain.BaseDirectory + "\\IncomingSMS\\MessageToBlock.txt").Trim();
+                                if (MessageToBlock != "" && _msg.text.ToUpper().Contains(MessageToBlock.ToUpper()))
                                 {
                                     BlockedListStorage.AddInBlockedList(new System.Windows.Forms.ListBox(), _msg.originator);
                                     // Returns from the whole method, so any later messages in the
@@ -391,8 +391,8 @@ namespace SMS_Library
                             srv.RunReceived(srv, new MessageReceivedEventArgs(_msg));
                             if (File.Exists(System.AppDomain.CurrentDomain.BaseDirectory + "\\IncomingSMS\\MessageToBlock.txt"))
                             {
-                                string MessageToBlock = System.IO.File.ReadAllText(System.AppDomain.CurrentDomain.BaseDirectory + "\\IncomingSMS\\MessageToBlock.txt");
-                                if (_msg.text.ToUpper().Contains(MessageToBlock.ToUpper()))
+                                string MessageToBlock = System.IO.File.ReadAllText(System.AppDomain.CurrentDomain.BaseDirectory + "\\IncomingSMS\\MessageToBlock.txt").Trim();
+                                if (MessageToBlock != "" && _msg.text.ToUpper().Contains(MessageToBlock.ToUpper()))
                                 {
                                     BlockedListStorage.AddInBlockedList(new System.Windows.Forms.ListBox(), _msg.originator);
                                     return;
@@ -481,8 +481,8 @@ namespace SMS_Library
                                 srv.RunReceived(srv, new MessageReceivedEventArgs(_msg));
                                 if (File.Exists(System.AppDomain.CurrentDomain.BaseDirectory + "\\IncomingSMS\\MessageToBlock.txt"))
                                 {
-                                    string MessageToBlock = System.IO.File.ReadAllText(System.AppDomain.CurrentDomain.BaseDirectory + "\\IncomingSMS\\MessageToBlock.txt");
-                                    if (_msg.text.ToUpper().Contains(MessageToBlock.ToUpper()))
+                                    string MessageToBlock = System.IO.File.ReadAllText(System.AppDomain.CurrentDomain.BaseDirectory + "\\IncomingSMS\\MessageToBlock.txt").Trim();
+                                    if (MessageToBlock != "" && _msg.text.ToUpper().Contains(MessageToBlock.ToUpper()))
                                     {
                                         BlockedListStorage.AddInBlockedList(new System.Windows.Forms.ListBox(), _msg.originator);
                                         return;

@@ -217,7 +217,7 @@ def command(line):
         mt = int(f[1]) if len(f) > 1 and f[1] else 0
         reply()
     elif c == '+CLCC':
-        reply(*['+CLCC: %d,1,4,0,0,"%s",%d' % (i + 1, k[0], 145 if k[0][0] == '+' else 129)
+        reply(*['+CLCC: %d,1,4,0,0,"%s",%d,""' % (i + 1, k[0], 145 if k[0][0] == '+' else 129)
                 for i, k in enumerate(calls)])
     elif re.fullmatch(r'\+CMGS=\d+', c):
         return int(c[6:])
@@ -277,7 +277,7 @@ def inject():
             calls.remove(k)  # the caller hangs up: a missed call
         elif now >= k[1]:
             k[1] += 3
-            out('\r\nRING\r\n\r\n+CLIP: "%s",%d\r\n' % (k[0], 145 if k[0][0] == '+' else 129))
+            out('\r\nRING\r\n\r\n+CLIP: "%s",%d,"",,"",0\r\n' % (k[0], 145 if k[0][0] == '+' else 129))
 
 
 buf, count = b'', None

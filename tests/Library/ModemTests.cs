@@ -145,7 +145,7 @@ namespace Tests.Library
         {
             // The library joins these paths in two ways, which differ where BaseDirectory has no final slash.
             Directory.CreateDirectory(Base + "IncomingSMS");
-            File.Delete(Base + "\\IncomingSMS\\MessageToBlock.txt");
+            File.WriteAllText(Base + "\\IncomingSMS\\MessageToBlock.txt", "");     // an empty block word blocks no one
             DataTableFile(Base + "IncomingSMS\\AutoReply.xml", "price", "Ten rupees");
             ReceivedMessagesStorage.ClearAllMessages();
             using (Modem modem = new Modem())
@@ -171,7 +171,7 @@ namespace Tests.Library
         {
             Directory.CreateDirectory(Base + "\\IncomingSMS");
             Directory.CreateDirectory(Base + "BlockedNumbers");
-            File.WriteAllText(Base + "\\IncomingSMS\\MessageToBlock.txt", "stop");
+            File.WriteAllText(Base + "\\IncomingSMS\\MessageToBlock.txt", "stop\r\n");
             using (Modem modem = new Modem())
             {
                 CService srv = Connect(modem, true, false);
