@@ -20,15 +20,13 @@ namespace SMS_Library
         private static void LoadDataFromFile()
         {
             // When the file exists its columns come from the stored schema; they are added by hand
-            // only for a fresh table.
+            // for a fresh table, or when the file could not be read.
             if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + ("ReceivedSms.xml")))
             {
                 FileStream fileStream1 = null;
                 try
                 {
                     fileStream1 = new FileStream(AppDomain.CurrentDomain.BaseDirectory + ("ReceivedSms.xml"), FileMode.Open, FileAccess.Read);
-                    // A failed read is ignored and leaves the table possibly without columns, so a
-                    // later row Add may fail quietly.
                     ReceivedSmsTable.ReadXml(fileStream1);
                 }
                 catch {   }
@@ -38,7 +36,7 @@ namespace SMS_Library
                         fileStream1.Close();
                 }
             }
-            else
+            if (ReceivedSmsTable.Columns.Count == 0)
             {
                 ReceivedSmsTable.Columns.Add("Port");
                 ReceivedSmsTable.Columns.Add("From");

@@ -21,8 +21,8 @@ namespace SMS_Library
         public string PersonName;
         public string Message;
         /// <summary>
-        /// These streams are static and shared. RefreshPersonNames and the static constructor
-        /// reassign fs without taking _SYNC_.
+        /// These streams are static and shared; every method that sets fs holds _SYNC_ (the static
+        /// constructor runs before any of them).
         /// </summary>
         static FileStream fs;
         static FileStream fsCurrentReport;
@@ -52,17 +52,23 @@ namespace SMS_Library
             if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "NameAndPhonePair"))
             {
                 fs = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "NameAndPhonePair", FileMode.Open, FileAccess.Read);
-                ht = (System.Collections.Hashtable)bformatter.Deserialize(fs);
-                fs.Close();
+                // A file that cannot be read leaves no names, as a missing one does, rather than a
+                // type that can no longer be used.
+                try { ht = (System.Collections.Hashtable)bformatter.Deserialize(fs); }
+                catch { }
+                finally { fs.Close(); }
             }
         }
         public static void RefreshPersonNames()
         {
-            if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "NameAndPhonePair"))
+            lock (_SYNC_)
             {
-                fs = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "NameAndPhonePair", FileMode.Open, FileAccess.Read);
-                ht = (System.Collections.Hashtable)bformatter.Deserialize(fs);
-                fs.Close();
+                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "NameAndPhonePair"))
+                {
+                    fs = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "NameAndPhonePair", FileMode.Open, FileAccess.Read);
+                    try { ht = (System.Collections.Hashtable)bformatter.Deserialize(fs); }
+                    finally { fs.Close(); }
+                }
             }
         }
         public static string GetPersonName(string PhoneNumber)
@@ -83,15 +89,15 @@ namespace SMS_Library
         }
         /// <summary>
         /// FileMode.Create truncates CurrentReport before writing CService.AllReport, so an
-        /// exception during Serialize leaves a partial file.
+        /// exception during Serialize leaves a partial (but closed) file.
         /// </summary>
         public static void SaveReport()
         {
             lock (_SYNC_)
             {
                 fsCurrentReport = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "CurrentReport", FileMode.Create, FileAccess.Write);
-                bformatter.Serialize(fsCurrentReport, CService.AllReport);
-                fsCurrentReport.Close();
+                try { bformatter.Serialize(fsCurrentReport, CService.AllReport); }
+                finally { fsCurrentReport.Close(); }
             }
         }
 
@@ -106,8 +112,8 @@ namespace SMS_Library
                 if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "CurrentReport"))
                 {
                     fs = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "CurrentReport", FileMode.Open, FileAccess.Read);
-                    CService.AllReport = (System.Collections.Generic.List<SmsReportModel>)bformatter.Deserialize(fs);
-                    fs.Close();
+                    try { CService.AllReport = (System.Collections.Generic.List<SmsReportModel>)bformatter.Deserialize(fs); }
+                    finally { fs.Close(); }
                 }
             }
         }
@@ -122,9 +128,8 @@ namespace SMS_Library
                 if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "CurrentReport"))
                 {
                     fs = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "CurrentReport", FileMode.Open, FileAccess.Read);
-                    List<SmsReportModel> report = (System.Collections.Generic.List<SmsReportModel>)bformatter.Deserialize(fs);
-                    fs.Close();
-                    return report;
+                    try { return (System.Collections.Generic.List<SmsReportModel>)bformatter.Deserialize(fs); }
+                    finally { fs.Close(); }
                 }
                 return null;
             }
@@ -136,9 +141,8 @@ namespace SMS_Library
                 if (File.Exists(Location))
                 {
                     fs = new FileStream(Location, FileMode.Open, FileAccess.Read);
-                    List<SmsReportModel> report = (System.Collections.Generic.List<SmsReportModel>)bformatter.Deserialize(fs);
-                    fs.Close();
-                    return report;
+                    try { return (System.Collections.Generic.List<SmsReportModel>)bformatter.Deserialize(fs); }
+                    finally { fs.Close(); }
                 }
                 return null;
             }

@@ -260,9 +260,10 @@ namespace SMS_Library
           missedCallTable = (DataTable)bformatter.Deserialize(fs); 
         } 
         catch (Exception) { } 
-        finally { fs.Close(); } 
+        finally { if (fs != null) fs.Close(); } 
       } 
-      else 
+      // Also when the file could not be read, so that StoreCall has its columns.
+      if (missedCallTable.Columns.Count == 0) 
       { 
         // Column order matters: StoreCall adds row values by position.
         missedCallTable.Columns.Add("Port"); 
@@ -289,7 +290,7 @@ namespace SMS_Library
           bformatter.Serialize(fs, missedCallTable); 
         } 
         catch (Exception) { } 
-        finally { fs.Close(); } 
+        finally { if (fs != null) fs.Close(); } 
       } 
     } 
     /// <summary>

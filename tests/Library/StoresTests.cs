@@ -36,6 +36,38 @@ namespace Tests.Library
         }
 
         [Fact]
+        public void MissedCallsAreStoredAfterAStartThatCouldNotReadTheirFile()
+        {
+            // The store reads its file once per AppDomain, so a domain of its own starts it here.
+            string file = AppDomain.CurrentDomain.BaseDirectory + "MissedCalls";
+            File.WriteAllText(file, "not a table");
+            AppDomain domain = AppDomain.CreateDomain("MissedCalls", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                    domain.DoCallBack(LoadMissedCalls);
+                domain.DoCallBack(StoreMissedCall);
+                Assert.Equal(1, (int)domain.GetData("rows"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                File.Delete(file);
+            }
+        }
+
+        static void LoadMissedCalls()
+        {
+            MissedCallsStorage.GetMissedCalls();
+        }
+
+        static void StoreMissedCall()
+        {
+            MissedCallsStorage.StoreCall(new CService("COM9", 1, "", ""), new MissedCallEventArgs(DateTime.Now, "+919812345676"));
+            AppDomain.CurrentDomain.SetData("rows", MissedCallsStorage.GetMissedCalls().Rows.Count);
+        }
+
+        [Fact]
         public void LoggerWritesOnlyLevelsFromItsOwnUpWithTheirTags()
         {
             string file = Path.GetTempFileName();
