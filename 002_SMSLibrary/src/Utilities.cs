@@ -48,12 +48,15 @@ namespace SMS_Library
         }
 
         /// <summary>
-        /// Appends to the file; if it cannot be opened, output falls back to standard error.
+        /// Appends to the file; if it cannot be opened, output falls back to standard error. A file
+        /// set earlier is closed first.
         /// </summary>
         public void SetStream(string filename)
         {
             try
             {
+                if (this.stream != Console.Error)
+                    this.stream.Close();
                 this.stream = new StreamWriter(filename, true);
             }
             catch (Exception ex)
@@ -85,8 +88,7 @@ namespace SMS_Library
                     stream.Write(">> SPLINFO: "); 
                     break;
             }
-            // Uses a 12-hour clock with no AM/PM marker, so morning and evening times look alike.
-            stream.WriteLine(System.DateTime.Now.ToString("MMM/dd/yyyy hh:mm:ss") +  " " + s);
+            stream.WriteLine(System.DateTime.Now.ToString("MMM/dd/yyyy HH:mm:ss") +  " " + s);
             stream.Flush(); // make it update immediately           
         }
     }
