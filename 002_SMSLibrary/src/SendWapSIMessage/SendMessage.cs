@@ -55,6 +55,9 @@ namespace SendWapSIMessage
 			// We want this message to expire after 8 hours
 			msg.ValidityPeriod = 8;
 
+			// Send the message
+			srv.SendMessage(msg);
+
 			// Disconnect from the mobile phone
 			srv.Disconnect();
 		}
