@@ -1,9 +1,12 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ADVANCEDSMSALL;
+using Tests.Library;
 using Xunit;
 
 namespace Tests.Program
@@ -61,6 +64,39 @@ namespace Tests.Program
             thread.Start();
             thread.Join();
             if (failure != null) throw new Exception("frmMain", failure);
+        }
+
+        [Fact]
+        public void The_port_scan_finds_the_modem_on_the_first_port_and_closes_the_others()
+        {
+            using (Modem modem = new Modem())
+            {
+                // A port that opens but does not answer OK: a pty whose other end echoes.
+                string echoing = Path.Combine(modem.State, "COM8");
+                Process socat = Process.Start("socat", "PTY,link=" + echoing + ",raw,echo=0 EXEC:cat");
+                try
+                {
+                    Assert.True(Modem.WaitFor(() => File.Exists(echoing), 5));
+                    // The machine's ports as the class reads them once, the modem's first.
+                    typeof(ClsConnectionAuomation).GetField("PortAll", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new[] { modem.Port, echoing });
+                    string found = null;
+                    Thread thread = new Thread(() =>
+                    {
+                        // Its message box is answered from the box's own loop.
+                        System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 };
+                        answer.Tick += (s, e) => { foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray()) box.Close(); };
+                        answer.Start();
+                        found = new ClsConnectionAuomation().Connection();
+                        answer.Dispose();
+                    });
+                    thread.SetApartmentState(ApartmentState.STA);
+                    thread.Start();
+                    thread.Join();
+                    Assert.Equal(modem.Port, found);
+                    Assert.DoesNotContain(ClsConnectionAuomation.port, p => p.IsOpen);
+                }
+                finally { socat.Kill(); }
+            }
         }
     }
 }

@@ -23,11 +23,11 @@ namespace ADVANCEDSMSALL
 
        /// <summary>
        /// Returns the name of the first port that answers "OK" to "AT\r", scanning from the end of
-       /// the list; returns "" if none does.
+       /// the list to its first port; returns "" if none does. Each port is closed again.
        /// </summary>
        public string Connection()
        {
-               for (int i = PortAll.Length-1; i > 0; i--)
+               for (int i = PortAll.Length-1; i >= 0; i--)
                {
                    try
                    {
@@ -38,8 +38,8 @@ namespace ADVANCEDSMSALL
                        port[z].DiscardInBuffer();
                        port[z].DiscardOutBuffer();
                        port[z].Write("AT\r");
-                       // ReadExisting does not wait; only bytes already received count as the
-                       // reply.
+                       // ReadExisting does not wait, so the modem is given time to answer first.
+                       Thread.Sleep(500);
                        string str2 = port[z].ReadExisting();
 
                        if (str2.Contains("OK"))
@@ -58,6 +58,10 @@ namespace ADVANCEDSMSALL
                        {
                            MessageBox.Show(ex.Message);
                        }
+                   }
+                   finally
+                   {
+                       port[z].Close();
                    }
                }
                return "";
