@@ -152,6 +152,8 @@ namespace Tests.Program
                 Assert.Equal(paused, Sent(ui).Intersect(numbers).Count());
 
                 Click(f, "btnResume");
+                Assert.True(Field<Button>(f, "btnPause").Enabled);
+                Assert.False(Field<Button>(f, "btnSend").Enabled);
                 Assert.True(Wait(() => Sent(ui).Intersect(numbers).Count() > paused));
                 Click(f, "btnStop");
                 Assert.Empty(GridNumbers(f));

@@ -265,13 +265,18 @@ namespace ADVANCEDSMSALL
                 finishedstatus = false;
                 btnStop.Enabled = true;
                 btnResume.Enabled = false;
-                btnPause.Enabled = false;
-                btnSend.Enabled = true;
+                btnPause.Enabled = true;
+                btnSend.Enabled = false;
                 // RunWorkerAsync throws if the worker is still busy. After a pause, the cancelled
-                // worker may not have finished yet, and then this click does nothing.
+                // worker may not have finished yet: then Resume stays to be clicked again.
                 if (!workerforsmssending.IsBusy)
                 {
                     workerforsmssending.RunWorkerAsync();
+                }
+                else
+                {
+                    btnResume.Enabled = true;
+                    btnPause.Enabled = false;
                 }
 
 
@@ -292,12 +297,15 @@ namespace ADVANCEDSMSALL
                 status = true;
                 ImporterAndExporter.ImportExport objImport = new ImporterAndExporter.ImportExport();
                 objImport.Import(dgvAddressList);
-                status = false;
             }
             catch (Exception ex)
             {
                 objlog.InsertLogTable("Sending SMS", "Information", "btnImport_Click", ex.StackTrace);
 
+            }
+            finally
+            {
+                status = false;
             }
 
         }
@@ -964,8 +972,8 @@ namespace ADVANCEDSMSALL
                     if (System.IO.File.Exists(FinalPort)) return;
                     throw new System.IO.IOException("The port '" + FinalPort + "' does not exist.");
                 }
-                // Every tick opens the port and sends AT, and the port is never closed here. When
-                // the port name no longer exists, this is taken to mean the device was unplugged.
+                // Every tick opens the port, sends AT and closes it again. When the port name no
+                // longer exists, this is taken to mean the device was unplugged.
                 SerialPort _PORT = new SerialPort(FinalPort);
                 _PORT.Open();
                 _PORT.DiscardInBuffer();
@@ -974,6 +982,7 @@ namespace ADVANCEDSMSALL
                 _PORT.Write("AT" + "\r");
 
                 string Result = _PORT.ReadExisting();
+                _PORT.Close();
 
                 // The reply is read right after the write without waiting, so it may be empty.
                 // Only the exception path acts on what happens.

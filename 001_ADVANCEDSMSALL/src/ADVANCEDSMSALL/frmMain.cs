@@ -689,10 +689,8 @@ namespace ADVANCEDSMSALL
                     if (sendmessage != "")
                     {
                         txtStatus.AppendText(Environment.NewLine + sendmessage);
+                        notifyIcon1.ShowBalloonTip(2, "SMS REPORT", sendmessage, ToolTipIcon.Info);
                         sendmessage = "";
-                        // The balloon shows sendReport, not sendmessage; when sendReport is empty,
-                        // the tip is shown with an empty text.
-                        notifyIcon1.ShowBalloonTip(2, "SMS REPORT", sendReport, ToolTipIcon.Info);
                     }
                     if (sendReport !="")
                     {
@@ -724,8 +722,8 @@ namespace ADVANCEDSMSALL
                     // Sets a 30-second limit for the connection to succeed. If the label does not
                     // reach "Device Connected" first, timerconnect_Tick reports the failure.
                     timerconnect.Interval = 30000;
-                    // Each click adds another Tick handler to both timers, so after repeated
-                    // connects each handler runs several times per tick.
+                    // The handlers are taken off first, so repeated connects keep one of each.
+                    timerconnect.Tick -= new EventHandler(timerconnect_Tick);
                     timerconnect.Tick += new EventHandler(timerconnect_Tick);
                     timerconnect.Start();
                     // When an earlier connect attempt is still running, no new worker is started.
@@ -735,6 +733,7 @@ namespace ADVANCEDSMSALL
                         bgwconnect.RunWorkerAsync();
                     }
                     timer2.Interval = 3000;
+                    timer2.Tick -= new EventHandler(timer2_Tick);
                     timer2.Tick += new EventHandler(timer2_Tick);
                     timer2.Start();
                 }
