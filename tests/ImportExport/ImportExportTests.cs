@@ -144,6 +144,9 @@ namespace Tests.ImportExport
                 grid.Rows.Add("Ravi", "9123456789");
                 Assert.Throws<NotSupportedException>(() => new Importer().ImportMe(grid, path, "[Sheet1]", "[Name]", "[Mobile No]"));
                 Assert.Equal(new[] { new[] { "Ravi", "9123456789" } }, Rows(grid));
+                // An .xlsx goes to the ACE provider with its own path.
+                string xlsx = File(".xlsx", "");
+                Assert.Contains("Data Source=" + xlsx + ";", Assert.Throws<NotSupportedException>(() => new Importer().ImportMe(grid, xlsx, "[Sheet1]", "[Name]", "[Mobile No]")).Message);
             });
             // No half-made OleDb object is left whose finalizer would end the process.
             GC.Collect();

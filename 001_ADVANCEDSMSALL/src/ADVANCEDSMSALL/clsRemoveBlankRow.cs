@@ -15,6 +15,7 @@ namespace ADVANCEDSMSALL
        {
            try
            {
+               dtFinal = new DataTable();   // a table of its own for each call
                dtFinal.Columns.Add("Name");
                dtFinal.Columns.Add("MobileNo");
 

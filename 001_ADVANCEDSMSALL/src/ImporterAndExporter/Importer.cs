@@ -285,7 +285,7 @@ namespace ImporterAndExporter
             else if (SourceFile.EndsWith(".xls", true, System.Threading.Thread.CurrentThread.CurrentCulture))
                 connstring = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + SourceFile + ";Extended Properties=Excel 8.0;";
             else if(SourceFile.EndsWith(".xlsx", true, System.Threading.Thread.CurrentThread.CurrentCulture))
-                connstring = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + GlobalClass.FilePath + ";Extended Properties=Excel 12.0;";
+                connstring = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + SourceFile + ";Extended Properties=Excel 12.0;";
             else
                 throw new ArgumentException("Invalid File Format.\nIt must be Excel or Access");
             return GlobalClass.NewOleDbConnection(connstring);

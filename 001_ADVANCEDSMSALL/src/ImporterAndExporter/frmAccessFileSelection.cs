@@ -147,6 +147,7 @@ namespace ImporterAndExporter
                 new Point(0, 0), new Point(senderForm.Width, senderForm.Height), Color.White, Color.FromArgb(72, 159, 255));
 
             backGround.FillRectangle(gradientBrush, 0, 0, senderForm.Width, senderForm.Height);
+            gradientBrush.Dispose();
         }
 
         private void frmAccessFileSelection_Activated(object sender, EventArgs e)
