@@ -719,11 +719,14 @@ namespace ADVANCEDSMSALL
                                     MobileNo = dgvSchedulerMobileNos.Rows[i].Cells[1].Value.ToString();
                                     objscheduledmessages.InsertScheduledMessages(fromdate, todate, strGroupname, Name, MobileNo, strMessage, strScheduledname);
                                 }
+                                else
+                                    throw;
                             }
                         }
                     }
                 }
-                // This reports success even when rows were skipped as blocked.
+                // This reports success even when rows were skipped as blocked; a failed insert
+                // goes to the catch below instead.
                 MessageBox.Show(" Saved Successfully");
             }
             catch (Exception ex)

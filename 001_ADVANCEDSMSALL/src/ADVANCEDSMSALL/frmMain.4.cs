@@ -199,7 +199,8 @@ namespace ADVANCEDSMSALL
                         for (int j = i + 1; j < dgvSchedulerMobileNos.Rows.Count; )
                         {
                             string value2 = dgvSchedulerMobileNos.Rows[j].Cells["SchedulerMobileNo"].Value == null ? "" : dgvSchedulerMobileNos.Rows[j].Cells["SchedulerMobileNo"].Value.ToString();
-                            if (value == value2)
+                            // The new-row placeholder reads as blank too, but cannot be removed.
+                            if (value == value2 && !dgvSchedulerMobileNos.Rows[j].IsNewRow)
                             {
                                 dgvSchedulerMobileNos.Rows.Remove(dgvSchedulerMobileNos.Rows[j]);
                             }
@@ -237,7 +238,7 @@ namespace ADVANCEDSMSALL
                         for (int j = i + 1; j < dgvAddressList.Rows.Count; )
                         {
                             string value2 = dgvAddressList.Rows[j].Cells["MobileNo"].Value == null ? "" : dgvAddressList.Rows[j].Cells["MobileNo"].Value.ToString();
-                            if (value == value2)
+                            if (value == value2 && !dgvAddressList.Rows[j].IsNewRow)
                             {
                                 dgvAddressList.Rows.Remove(dgvAddressList.Rows[j]);
                             }
