@@ -585,30 +585,31 @@ namespace ADVANCEDSMSALL
         private void txtStatus_TextChanged(object sender, EventArgs e)
         {
             // Cycles the status colour through four steps on every text change (orange-red,
-            // orange, navy, olive) and then wraps back to the first. Each step assigns a new bold
-            // font.
+            // orange, navy, olive) and then wraps back to the first. Each step assigns the same
+            // bold font, made on the first change (a new one per change was never freed).
+            Font bold = txtStatus.Font.Bold ? txtStatus.Font : new Font(this.Font, FontStyle.Bold);
             if (color == 0)
             {
                 txtStatus.ForeColor = Color.OrangeRed;
-                txtStatus.Font = new Font(this.Font, FontStyle.Bold);
+                txtStatus.Font = bold;
                 color++;
             }
             else if (color == 1)
             {
                 txtStatus.ForeColor = Color.Orange;
-                txtStatus.Font = new Font(this.Font, FontStyle.Bold);
+                txtStatus.Font = bold;
                 color++;
             }
             else if (color == 2)
             {
                 txtStatus.ForeColor = Color.Navy;
-                txtStatus.Font = new Font(this.Font, FontStyle.Bold);
+                txtStatus.Font = bold;
                 color++;
             }
             else if (color == 3)
             {
                 txtStatus.ForeColor = Color.Olive;
-                txtStatus.Font = new Font(this.Font, FontStyle.Bold);
+                txtStatus.Font = bold;
                 color = 0;
             }
             try
