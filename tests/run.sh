@@ -8,7 +8,7 @@ gcc -shared -fPIC -O2 -o stubs/gsm-modem/ptyshim.so stubs/gsm-modem/ptyshim.c -l
 dotnet build SMSGateway.sln
 dotnet build stubs/sqlserver/SqlServerStandIn.csproj -c Release -nologo -v q
 db=$(mktemp -d)/SMSAllNew1.db
-dotnet stubs/sqlserver/bin/Release/net10.0/SqlServerStandIn.dll 001_ADVANCEDSMSALL/db/SMSAllNew1.sql "$db" > "$db.log" 2>&1 &
+dotnet stubs/sqlserver/bin/Release/net10.0/SqlServerStandIn.dll ADVANCEDSMSALL/db/SMSAllNew1.sql "$db" > "$db.log" 2>&1 &
 sqlserver=$!
 trap 'kill $sqlserver 2>/dev/null || true' EXIT
 for i in $(seq 100); do (exec 3<>/dev/tcp/127.0.0.1/14330) 2>/dev/null && break; sleep 0.2; done
