@@ -14,8 +14,7 @@ namespace SMS_Library
             Service1 servicemodel = new Service1();
             servicemodel.PreAuthenticate = true;
             servicemodel.Credentials = System.Net.CredentialCache.DefaultCredentials;
-            DataTable res = servicemodel.getAdminDetails(username, password);            
-            return res;
+            return servicemodel.getAdminDetails(username, password);
         }
 
         /// <summary>
@@ -26,8 +25,7 @@ namespace SMS_Library
             Service1 servicemodel = new Service1();
             servicemodel.PreAuthenticate = true;
             servicemodel.Credentials = System.Net.CredentialCache.DefaultCredentials;
-            DataTable res = servicemodel.getAdminPassword(username);
-            return res;
+            return servicemodel.getAdminPassword(username);
         }
     }
 }

@@ -19,8 +19,7 @@ namespace SMS_Library
       blockedlist = new ListBox.ObjectCollection(new ListBox()); 
       if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + @"\BlockedNumbers\BlockedNumbers.txt")) 
       { 
-        string[] PhoneNumberArr; 
-        PhoneNumberArr = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + @"\BlockedNumbers\BlockedNumbers.txt"); 
+        string[] PhoneNumberArr = File.ReadAllLines(AppDomain.CurrentDomain.BaseDirectory + @"\BlockedNumbers\BlockedNumbers.txt"); 
         // Lines from the file are taken as they are, without the CheckIsItValid rules.
         blockedlist.AddRange(PhoneNumberArr); 
       } 
@@ -68,7 +67,7 @@ namespace SMS_Library
     /// </summary>
     public static void AddFileInBlockedList(ListBox lst,string FilePath) 
     { 
-      bool flag = false; 
+      bool anyAdded = false; 
       if (File.Exists(FilePath)) 
       { 
         string[] lines = File.ReadAllLines(FilePath); 
@@ -78,10 +77,10 @@ namespace SMS_Library
           { 
             lst.Items.Add(line); 
             blockedlist.Add(line); 
-            flag = true; 
+            anyAdded = true; 
           } 
         } 
-        if (flag) 
+        if (anyAdded) 
           SaveBlockedList(); 
       } 
     } 

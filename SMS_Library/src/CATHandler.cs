@@ -15,7 +15,7 @@ namespace SMS_Library
 		/// <summary>
 		/// An OK line: needs whitespace on both sides, as the serial driver's terminators do.
 		/// </summary>
-		protected internal static Regex rxOK_2 = new Regex(@"\s+OK\s", RegexOptions.Compiled);
+		protected internal static Regex rxOK = new Regex(@"\s+OK\s", RegexOptions.Compiled);
 		static Regex rxCMGL = new Regex(@"\+CMGL:\s*(\d+),.*\n([0-9A-Fa-f]+)", RegexOptions.Compiled);
 
 		public CATHandler(CSerialDriver serialDriver, CLogger log)
@@ -48,7 +48,7 @@ namespace SMS_Library
 
 		internal bool IsOK(string command)
 		{
-			return rxOK_2.Match(Command(command)).Success;
+			return rxOK.Match(Command(command)).Success;
 		}
 
 		/// <summary>
@@ -58,9 +58,9 @@ namespace SMS_Library
 		internal string GetValue(string command)
 		{
 			string response = Command(command).Replace(command + "\r", "");
-			if (!rxOK_2.Match(response).Success)
+			if (!rxOK.Match(response).Success)
 				return "";
-			response = rxOK_2.Replace(response, "").Trim();
+			response = rxOK.Replace(response, "").Trim();
 			int colon = response.IndexOf(": ");
 			if (response.StartsWith("+") && colon > 0)
 				response = response.Substring(colon + 2);

@@ -12,7 +12,7 @@ namespace SMS_Library
 		public CATHandler_Siemens_TC35(CSerialDriver serialDriver, CLogger log) : base(serialDriver, log) {}
 
 		/// <summary>
-		/// Both overrides return false, not an exception, when the reply does not match rxOK_2.
+		/// Both overrides return false, not an exception, when the reply does not match rxOK.
 		/// </summary>
 		protected internal override bool DisableIndications()
 		{
@@ -23,7 +23,7 @@ namespace SMS_Library
 			string response=this.serialDriver.GetResponse();
 
 			// Check for the OK response
-			return CATHandler.rxOK_2.Match(response).Success;
+			return CATHandler.rxOK.Match(response).Success;
 		}
 
 		/// <summary>
@@ -39,7 +39,7 @@ namespace SMS_Library
 			string response=this.serialDriver.GetResponse();
 
 			// Check for the OK response
-			return CATHandler.rxOK_2.Match(response).Success;
+			return CATHandler.rxOK.Match(response).Success;
 		}
 	}
 }

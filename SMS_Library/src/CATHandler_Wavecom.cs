@@ -24,18 +24,18 @@ namespace SMS_Library
 
         protected internal override bool DisableIndications()
         {
-            // Both indications report success only when the response matches rxOK_2; the second
+            // Both indications report success only when the response matches rxOK; the second
             // argument selects how new messages are announced, 0 turning that off and 1 turning it
             // on.
             serialDriver.Send("AT+CNMI=0,0,0,2,0\r");
-            return rxOK_2.Match(serialDriver.GetResponse()).Success;
+            return rxOK.Match(serialDriver.GetResponse()).Success;
         }
 
         public override bool EnableIndications(string manufacturer)
         {
             serialDriver.Send("AT+CNMI=1,1,0,2,0\r");
 
-            return rxOK_2.Match(serialDriver.GetResponse()).Success;
+            return rxOK.Match(serialDriver.GetResponse()).Success;
         }
         #endregion
 

@@ -26,7 +26,7 @@ namespace SMS_Library
 					dst[n++] = (byte)code;
 				else if (ext >= 0)
 				{
-					dst[n++] = 0x1B;
+					dst[n++] = (byte)ESC;
 					dst[n++] = ExtensionCodes[ext];
 				}
 				else
@@ -43,7 +43,7 @@ namespace SMS_Library
 			System.Text.StringBuilder sb = new System.Text.StringBuilder();
 			for (int i = 0; i < length; i++)
 			{
-				if (src[i] == 0x1B && i + 1 < length)
+				if (src[i] == ESC && i + 1 < length)
 				{
 					int ext = System.Array.IndexOf(ExtensionCodes, src[++i]);
 					sb.Append(ext >= 0 ? Extension[ext] : ' ');

@@ -75,7 +75,6 @@ namespace SMS_Library
         /// </summary>
         public void RunProc()
         {
-            string CurrentResponse;
             while (!stopFlag)
             {
                 //wait for some time
@@ -109,7 +108,7 @@ namespace SMS_Library
                                 // rather than a bare line ending.
                                 if (srv.serialDriver.port.BytesToRead > 2)
                                 {
-                                    CurrentResponse = srv.serialDriver.GetRingAndMessageResponse();
+                                    srv.serialDriver.GetRingAndMessageResponse();
                                 }
                             }
                         }
@@ -131,10 +130,10 @@ namespace SMS_Library
         {
             try
             {
-                Regex rx_messageDetector_1 = new Regex("\\s*\\+CMGR:\\s*\\d([,\\s])*\\d*[\r\n]*", RegexOptions.IgnoreCase);
+                Regex rx_messageRead = new Regex("\\s*\\+CMGR:\\s*\\d([,\\s])*\\d*[\r\n]*", RegexOptions.IgnoreCase);
 
                 Regex rx_messageRecvd = new Regex("\\s*\\+CMT:\\s*([,\\s])*\\d*[\r\n]*", RegexOptions.IgnoreCase);
-                Regex rx_messageRecvd1 = new Regex("\\s*\\+CMT:\\s*\"[A-Z]\"([,\\s])*\\d*[\r\n]*", RegexOptions.IgnoreCase);
+                Regex rx_messageRecvdQuoted = new Regex("\\s*\\+CMT:\\s*\"[A-Z]\"([,\\s])*\\d*[\r\n]*", RegexOptions.IgnoreCase);
 
 
                 Regex rx_indication = new Regex("\\s*\\+CMTI:\\s*\".*\"[,\\s]*", RegexOptions.IgnoreCase); //+CMTI: "ME",1
@@ -319,20 +318,20 @@ namespace SMS_Library
                         }
                     }
                 }
-                else if (rx_messageRecvd1.IsMatch(CurrentResponse))
+                else if (rx_messageRecvdQuoted.IsMatch(CurrentResponse))
                 {
                     CIncomingMessage _msg = null;
                     try
                     {
                         // message direct recvd
-                        int matchRucoursionCounter = rx_messageRecvd1.Matches(CurrentResponse).Count;
+                        int matchCount = rx_messageRecvdQuoted.Matches(CurrentResponse).Count;
                         // Blank lines separate the messages, so the Nth piece is taken to belong
                         // to the Nth header match.
-                        string[] macthesNumberSeperated = CurrentResponse.Split(new string[] { "\r\n\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-                        for (int i = 0; i < matchRucoursionCounter; i++)
+                        string[] messageBlocks = CurrentResponse.Split(new string[] { "\r\n\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                        for (int i = 0; i < matchCount; i++)
                         {
-                            string s = macthesNumberSeperated[i];
-                            s = rx_messageRecvd1.Replace(s, "");
+                            string s = messageBlocks[i];
+                            s = rx_messageRecvdQuoted.Replace(s, "");
                             s = (new Regex("\r\n")).Replace(s, "");
                             _msg = new CIncomingMessage(s, 0,"");
 
@@ -357,7 +356,7 @@ namespace SMS_Library
                             // reply; otherwise it is stored here with empty reply fields.
                             if (_msg != null && CService.isReplyNeed)
                             {
-                                string replyMessage = Reply(srv, _msg);
+                                Reply(srv, _msg);
                             } 
                             else
                             {
@@ -378,11 +377,11 @@ namespace SMS_Library
                     try
                     {
                         // message direct recvd
-                        int matchRucoursionCounter = rx_messageRecvd.Matches(CurrentResponse).Count;
-                        string[] macthesNumberSeperated = CurrentResponse.Split(new string[] { "\r\n\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-                        for (int i = 0; i < matchRucoursionCounter; i++)
+                        int matchCount = rx_messageRecvd.Matches(CurrentResponse).Count;
+                        string[] messageBlocks = CurrentResponse.Split(new string[] { "\r\n\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                        for (int i = 0; i < matchCount; i++)
                         {
-                            string s = macthesNumberSeperated[i];
+                            string s = messageBlocks[i];
                             s = rx_messageRecvd.Replace(s, "");
                             s = (new Regex("\r\n")).Replace(s, "");
                             _msg = new CIncomingMessage(s, 0,"");
@@ -402,7 +401,7 @@ namespace SMS_Library
                             evlog.WriteEntry("It cleared the buffer after, received a message");
                             if (_msg != null && CService.isReplyNeed)
                             {
-                                string replyMessage = Reply(srv, _msg);
+                                Reply(srv, _msg);
                             }
                             else
                             {
@@ -469,11 +468,11 @@ namespace SMS_Library
                                 }
                                 break;
                             }
-                            if (rx_messageDetector_1.IsMatch(s))
+                            if (rx_messageRead.IsMatch(s))
                             {
                                 // Strips the header, then the trailing OK, leaving the message
                                 // body for CIncomingMessage to parse.
-                                string sms = rx_messageDetector_1.Replace(s, "");
+                                string sms = rx_messageRead.Replace(s, "");
                                 sms = sms.Replace("\r\nOK\r\n", "");
                                 _msg = new CIncomingMessage(sms, 0,"");
                                 
@@ -492,7 +491,7 @@ namespace SMS_Library
                                 evlog.WriteEntry("It cleared the buffer, after received a message");
                                 if (_msg != null && CService.isReplyNeed)
                                 {
-                                    string replyMessage = Reply(srv, _msg);
+                                    Reply(srv, _msg);
                                     
                                 }else
                                 {
@@ -519,7 +518,7 @@ namespace SMS_Library
         /// </summary>
         private string Reply(CService service, CIncomingMessage msg)
         {
-            string category = "";
+            string category;
             COutgoingMessage replyMessage = ProcessSms(msg.text,msg.originator,out category);
             ReceivedMessagesStorage.StoreSms(service, msg, replyMessage != null ? replyMessage.text : "", category);
             if (replyMessage != null)
@@ -549,14 +548,14 @@ namespace SMS_Library
                 DataSet auxreplyDs = new DataSet();
                 auxreplyDs.ReadXml(System.AppDomain.CurrentDomain.BaseDirectory + "IncomingSMS\\AutoReply.xml");
                 DataTable dt = auxreplyDs.Tables[0];
-                for (int Columns = 0; Columns < dt.Rows.Count; Columns++)
+                for (int row = 0; row < dt.Rows.Count; row++)
                 {
                     // Case-insensitive substring match, so the order of rows decides which keyword
                     // takes priority.
-                    if (sms.ToLower().Contains(dt.Rows[Columns][0].ToString().ToLower()))
+                    if (sms.ToLower().Contains(dt.Rows[row][0].ToString().ToLower()))
                     {
-                        ReplyMessage = new COutgoingMessage(Originator, dt.Rows[Columns][1].ToString(), true);
-                        category = dt.Rows[Columns][0].ToString();
+                        ReplyMessage = new COutgoingMessage(Originator, dt.Rows[row][1].ToString(), true);
+                        category = dt.Rows[row][0].ToString();
                         break;
                     }
                 }

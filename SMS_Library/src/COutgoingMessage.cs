@@ -121,7 +121,7 @@ namespace SMS_Library
 			// With both ports set, GetPDU adds the port header (7 bytes, 8 septets in 7-bit) even
 			// to a single part, so it takes room from the text.
 			int udh = (srcPort != -1 && dstPort != -1) ? (encoding == MessageEncoding.Enc7Bit ? 8 : 7) : 0;
-			return (length > this.MaxSize() - udh )?true:false;
+			return length > this.MaxSize() - udh;
 		}
 
 		/// <summary>
@@ -130,8 +130,6 @@ namespace SMS_Library
 		/// </summary>
 		internal int GetNoOfParts()
 		{
-			int total=0;
-
 			// The same UDH length that GetPDU passes to GetPart: 7 bytes, or 13 with ports; 7-bit
 			// pads 13 to 14 and counts septets. For example, 200 chars in 7-bit without ports give
 			// max 160-8 = 152, so 200/152 = 1, and since 152 < 200 the result is 2 parts.
@@ -152,7 +150,7 @@ namespace SMS_Library
 					throw new OopsException();
 			}
 			// This is ceiling division. A zero length gives zero parts.
-			total=length/max;
+			int total=length/max;
 			if(total*max < length)
 				total ++;
 
@@ -398,12 +396,12 @@ namespace SMS_Library
 					// Here udhBytes is in septets: 14 bytes become 16 and 7 become 8. GetPart uses
 					// that count to size each part.
 					t=TextToPDU(this.GetPart(this.Text, partNo, udhBytes));
-					string t1=this.GetPart(this.Text,partNo,udhBytes);
+					string part=this.GetPart(this.Text,partNo,udhBytes);
 					byte[] dst=new byte[400];
-					int l1=CGSMAlphabet.StringToBytes(t1, dst);
+					int septetCount=CGSMAlphabet.StringToBytes(part, dst);
 					// OBL counts the bytes that CGSMAlphabet produces, which can differ from the
 					// character count, plus the UDH septets.
-					obl=(l1+udhBytes).ToString("X");
+					obl=(septetCount+udhBytes).ToString("X");
 					break;
 				case MessageEncoding.Enc8Bit:
 					switch(type)
@@ -414,8 +412,8 @@ namespace SMS_Library
 							// convert to the 8-bit hex representation
 							for(int j=0;j<partText.Length;j++)
 							{
-								char qq=partText[j];
-								t+=((int)qq).ToString("X").Length<2?"0"+((int)qq).ToString("X"):((int)qq).ToString("X");
+								char ch=partText[j];
+								t+=((int)ch).ToString("X").Length<2?"0"+((int)ch).ToString("X"):((int)ch).ToString("X");
 							}
 							obl=(partText.Length+udhBytes).ToString("X");
 							break;
@@ -437,8 +435,8 @@ namespace SMS_Library
 
 						// Written big-endian, two bytes per char. For example, 'é' (0x00E9)
 						// becomes "00E9".
-						int high=(int)ch>>8;		//     DDDDDDDD ........ 
-						int low=(int)ch & 0xFF;	//     ........ DDDDDDDD
+						int high=ch>>8;		//     DDDDDDDD ........ 
+						int low=ch & 0xFF;	//     ........ DDDDDDDD
 
 						hexStr+=high.ToString("X").Length<2?"0"+high.ToString("X"):high.ToString("X");
 						hexStr+=low.ToString("X").Length<2?"0"+low.ToString("X"):low.ToString("X");
@@ -576,7 +574,7 @@ namespace SMS_Library
 
 			for(int i=0;i<(byteCount);i++) 
 			{
-				int val = (int)destBuffer[i];
+				int val = destBuffer[i];
 				string hex = val.ToString("X");
 				if(hex.Length != 2)
 					hex = "0" + hex;

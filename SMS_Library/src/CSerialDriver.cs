@@ -368,9 +368,8 @@ namespace SMS_Library
           return ""; 
         int Errors = 0; 
         int cnt = 0; 
-        int ok = 0; 
+        int ok = 1; 
         StringBuilder sb = new StringBuilder(); 
-        ok = 1; 
         try 
         { 
           while (port.BytesToRead>2) 

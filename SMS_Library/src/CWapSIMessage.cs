@@ -128,7 +128,7 @@ namespace SMS_Library
 			// Attach Protocol identifier (URL1)
 			for(i=0; i<ProtocolBytes.GetLength(0); i++)
 			{
-				if(str.ToString().IndexOf(ProtocolBytes[i,0])==0)
+				if(str.IndexOf(ProtocolBytes[i,0])==0)
 				{
 					siPdu = siPdu.Replace("{URL1}", ProtocolBytes[i,1]);
 					str = str.Substring(ProtocolBytes[i,0].Length);
@@ -142,9 +142,8 @@ namespace SMS_Library
 
 			for(i=0; i<str.Length; i++)
 			{
-				string tmp;
-				bool tmp_found=false;
-				tmp=str.ToString().Substring(i, str.Length-i);
+				string tmp=str.Substring(i, str.Length-i);
+				bool found=false;
 
 				for(int j=0; j<DomainBytes.GetLength(0); j++)
 				{
@@ -153,7 +152,7 @@ namespace SMS_Library
 
 					if(tmp.IndexOf(DomainBytes[j,0])==0)
 					{
-						tmp_found=true;
+						found=true;
 						// Adding 4 here plus the loop's own i++ skips the 5 characters of the
 						// matched suffix. For example, "google.com/mail" becomes "google", then 00
 						// 85 03, then "mail".
@@ -165,11 +164,11 @@ namespace SMS_Library
 					}
 				}
 
-				if(!tmp_found)
+				if(!found)
 				{
-					char ss=str[i];
+					char ch=str[i];
 					// The byte cast keeps only the low 8 bits of each character.
-					pdu += ((byte)ss).ToString("X").Length<2?"0"+((byte)ss).ToString("X"):((byte)ss).ToString("X");
+					pdu += ((byte)ch).ToString("X").Length<2?"0"+((byte)ch).ToString("X"):((byte)ch).ToString("X");
 				}
 			}
 			siPdu = siPdu.Replace("{URL2}", pdu);

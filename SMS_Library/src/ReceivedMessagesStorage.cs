@@ -23,17 +23,17 @@ namespace SMS_Library
             // for a fresh table, or when the file could not be read.
             if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + ("ReceivedSms.xml")))
             {
-                FileStream fileStream1 = null;
+                FileStream fileStream = null;
                 try
                 {
-                    fileStream1 = new FileStream(AppDomain.CurrentDomain.BaseDirectory + ("ReceivedSms.xml"), FileMode.Open, FileAccess.Read);
-                    ReceivedSmsTable.ReadXml(fileStream1);
+                    fileStream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + ("ReceivedSms.xml"), FileMode.Open, FileAccess.Read);
+                    ReceivedSmsTable.ReadXml(fileStream);
                 }
                 catch {   }
                 finally
                 {
-                    if (fileStream1 != null)
-                        fileStream1.Close();
+                    if (fileStream != null)
+                        fileStream.Close();
                 }
             }
             if (ReceivedSmsTable.Columns.Count == 0)
@@ -56,24 +56,24 @@ namespace SMS_Library
         {
             lock(ReceivedSmsTable)
             {
-                FileStream fileStream1 = null;
+                FileStream fileStream = null;
                 try
                 {
                     // Values must follow the column order: port, sender, date, text, reply,
                     // category.
                     ReceivedSmsTable.Rows.Add(new object[] { sender.serialDriver.portName, sms.originator
                         , sms.date, sms.text ,ReplyMessage,category });
-                    fileStream1 =
+                    fileStream =
                        new FileStream(System.AppDomain.CurrentDomain.BaseDirectory + ("ReceivedSms.xml"),
                        FileMode.Create,
                        FileAccess.Write);
-                    ReceivedSmsTable.WriteXml(fileStream1, XmlWriteMode.WriteSchema);
+                    ReceivedSmsTable.WriteXml(fileStream, XmlWriteMode.WriteSchema);
                 }
                 catch{}
                 finally
                 {
-                    if (fileStream1 != null)
-                        fileStream1.Close();
+                    if (fileStream != null)
+                        fileStream.Close();
                 }
             }
         }

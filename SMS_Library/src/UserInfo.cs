@@ -30,8 +30,7 @@ namespace SMS_Library
             Obj_Service.PreAuthenticate = true;
             Obj_Service.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
-            DataTable Dt = Obj_Service.getUser(UserName, userMode);
-            return Dt;
+            return Obj_Service.getUser(UserName, userMode);
         }
 
         public DataTable getUserInfo(string userName)
@@ -40,8 +39,7 @@ namespace SMS_Library
             Obj_Service.PreAuthenticate = true;
             Obj_Service.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
-            DataTable Dt = Obj_Service.getUserInfo(userName);
-            return Dt;
+            return Obj_Service.getUserInfo(userName);
         }
 
         public DataTable checkphoneNoAndMailid(string phoneno, string emailid)
@@ -50,8 +48,7 @@ namespace SMS_Library
             Obj_Service.PreAuthenticate = true;
             Obj_Service.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
-            DataTable Dt = Obj_Service.checkphoneNoAndMailid(phoneno, emailid);
-            return Dt;
+            return Obj_Service.checkphoneNoAndMailid(phoneno, emailid);
         }
 
         public DataTable changepassword(string EmailId, string password, string newpassword)
@@ -60,8 +57,7 @@ namespace SMS_Library
             Obj_Service.PreAuthenticate = true;
             Obj_Service.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
-            DataTable Dt = Obj_Service.ChangePassword(EmailId, password, newpassword);
-            return Dt;
+            return Obj_Service.ChangePassword(EmailId, password, newpassword);
         }
 
         public DataTable getAllUserNameandUserId()
@@ -70,8 +66,7 @@ namespace SMS_Library
             Obj_Service.PreAuthenticate = true;
             Obj_Service.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
-            DataTable Dt = Obj_Service.getAllUserNameandUserId();
-            return Dt;
+            return Obj_Service.getAllUserNameandUserId();
         }
 
         public DataTable checkLoginDetails(string userName, string Password)
@@ -80,8 +75,7 @@ namespace SMS_Library
             Obj_Service.PreAuthenticate = true;
             Obj_Service.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
-            DataTable Dt = Obj_Service.checkLoginDetails(userName, Password);
-            return Dt;
+            return Obj_Service.checkLoginDetails(userName, Password);
         }
 
         /// <summary>
@@ -93,8 +87,7 @@ namespace SMS_Library
             Obj_Service.PreAuthenticate = true;
             Obj_Service.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
-            DataTable Dt = Obj_Service.UpdatePassword(userName, Emailid, UserId, status);
-            return Dt;
+            return Obj_Service.UpdatePassword(userName, Emailid, UserId, status);
         }
     }
 

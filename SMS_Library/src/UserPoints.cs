@@ -29,8 +29,7 @@ namespace SMS_Library
             Obj_Service.PreAuthenticate = true;
             Obj_Service.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
-            DataTable Dt = Obj_Service.getUserPoints(UserId, option);
-            return Dt;
+            return Obj_Service.getUserPoints(UserId, option);
         }
 
         public void DecreseUserPoints(string UserId)

@@ -16,8 +16,7 @@ namespace SMS_Library
             Obj_Service.PreAuthenticate = true;
             Obj_Service.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
-            DataTable Dt = Obj_Service.getAllReport();
-            return Dt;
+            return Obj_Service.getAllReport();
         }
 
         public DataTable getUserReport(string UserId)
@@ -26,8 +25,7 @@ namespace SMS_Library
             Obj_Service.PreAuthenticate = true;
             Obj_Service.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
-            DataTable Dt = Obj_Service.getUserReport(UserId);
-            return Dt;
+            return Obj_Service.getUserReport(UserId);
         }
 
         public DataTable getReportByDateTime(string UserId, DateTime FromDate, DateTime ToDate)
@@ -38,8 +36,7 @@ namespace SMS_Library
 
             // The service takes the two dates first and the user id last, which is the reverse of
             // this method's parameter order.
-            DataTable Dt = Obj_Service.getReportByDateTime(FromDate, ToDate, UserId);
-            return Dt;
+            return Obj_Service.getReportByDateTime(FromDate, ToDate, UserId);
         }
     }
 }
