@@ -13,7 +13,7 @@ namespace ADVANCEDSMSALL
 {
     public partial class frmMain : Form
     {
-        #region This Code For ClosingForm Event
+        #region This Code For Sending Buttons
 
         /// <summary>
         /// Starts a run. The rows are checked as the cell check does and the message must be
@@ -184,8 +184,7 @@ namespace ADVANCEDSMSALL
                             }
                             if (check)
                             {
-                                DataRow row;
-                                row = dtsendingList.NewRow();
+                                DataRow row = dtsendingList.NewRow();
                                 row["Name"] = dgvAddressList.Rows[i].Cells["PersonName"].Value == null ? "" : dgvAddressList.Rows[i].Cells["PersonName"].Value.ToString();
                                 row["MobileNo"] = dgvAddressList.Rows[i].Cells["MobileNo"].Value == null ? "" : dgvAddressList.Rows[i].Cells["MobileNo"].Value.ToString();
                                 row["Message"] = txtMessage.Text;
@@ -405,7 +404,7 @@ namespace ADVANCEDSMSALL
                 objclsLog.Write(ex);
             }
         }
-        #endregion This Code For ClosingForm Event
+        #endregion This Code For Sending Buttons
 
         #region This Code For Validating Before Sending to Sent Btn
         private void dgvAddressList_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
@@ -615,34 +614,32 @@ namespace ADVANCEDSMSALL
                 MessageBox.Show("Successfully Deleted!!");
                 try
                 {
-                    DataTable dt12 = objreport.getSMSSentDetails(DateTime.Parse(DateTime.Parse(fromdate.Text).ToShortDateString() + " 12:00 AM"), DateTime.Parse(DateTime.Parse(todate.Text).ToShortDateString() + " 11:59 PM"), 'N');
-                    for (int i = 0; i < dt12.Rows.Count; i++)
+                    DataTable dt1 = objreport.getSMSSentDetails(DateTime.Parse(DateTime.Parse(fromdate.Text).ToShortDateString() + " 12:00 AM"), DateTime.Parse(DateTime.Parse(todate.Text).ToShortDateString() + " 11:59 PM"), 'N');
+                    for (int i = 0; i < dt1.Rows.Count; i++)
                     {
                         // The stored Y/N status is turned into display text. Anything other than
                         // "Y" is shown as Failed.
-                        dt12.Rows[i]["Status"] = dt12.Rows[i]["Status"].ToString() == "Y" ? " Sent " : " Failed ";
+                        dt1.Rows[i]["Status"] = dt1.Rows[i]["Status"].ToString() == "Y" ? " Sent " : " Failed ";
                     }
                     dgvReport.DataSource = null;
-                    dgvReport.DataSource = dt12;
+                    dgvReport.DataSource = dt1;
                     dgvReport.Columns["PortName"].HeaderText = "Port Name";
                     dgvReport.Columns["PersonName"].HeaderText = "Person Name";
                     dgvReport.Columns["GroupName"].HeaderText = "Group Name";
                     dgvReport.Columns["MobileNo"].HeaderText = "Mobile No";
                 }
-                catch (Exception e1)
+                catch (Exception ex)
                 {
-                    Exception ex3 = e1;
                     // This logs under the todate_ValueChanged name even though the error comes
                     // from this method.
-                    objlog.InsertLogTable("Sending SMS", "Error", "todate_ValueChanged()", ex3.StackTrace);
+                    objlog.InsertLogTable("Sending SMS", "Error", "todate_ValueChanged()", ex.StackTrace);
                 }
                 btnClearReport.Visible = true;
                 btnRemoveReport.Visible = false;
                 btnCancelReport.Visible = false;
             }
-            catch (Exception e1)
+            catch (Exception ex)
             {
-                Exception ex = e1;
                 objclsLog.Write(ex);
             }
         }
@@ -770,18 +767,18 @@ namespace ADVANCEDSMSALL
 
             try
             {
-                DataTable dt12 = objreport.getSMSSentDetails(DateTime.Parse(DateTime.Parse(Schedulerfromdate.Text).ToShortDateString() + " 12:00 AM"), DateTime.Parse(DateTime.Parse(Schedulertodate.Text).ToShortDateString() + " 11:59 PM"), 'S');
-                for (int i = 0; i < dt12.Rows.Count; i++)
+                DataTable dt1 = objreport.getSMSSentDetails(DateTime.Parse(DateTime.Parse(Schedulerfromdate.Text).ToShortDateString() + " 12:00 AM"), DateTime.Parse(DateTime.Parse(Schedulertodate.Text).ToShortDateString() + " 11:59 PM"), 'S');
+                for (int i = 0; i < dt1.Rows.Count; i++)
                 {
-                    dt12.Rows[i]["Status"] = dt12.Rows[i]["Status"].ToString() == "Y" ? " Sent " : " Failed ";
+                    dt1.Rows[i]["Status"] = dt1.Rows[i]["Status"].ToString() == "Y" ? " Sent " : " Failed ";
                 }
                 dgvSchedulerReport.DataSource = null;
-                dgvSchedulerReport.DataSource = dt12;
+                dgvSchedulerReport.DataSource = dt1;
                 dgvSchedulerReport.Columns["PortName"].HeaderText = "Port Name";
                 dgvSchedulerReport.Columns["PersonName"].HeaderText = "Person Name";
                 dgvSchedulerReport.Columns["GroupName"].HeaderText = "Group Name";
                 dgvSchedulerReport.Columns["MobileNo"].HeaderText = "Mobile No";
-                lblschedulerreportcount.Text = "Count:" + dt12.Rows.Count;
+                lblschedulerreportcount.Text = "Count:" + dt1.Rows.Count;
             }
             catch (Exception ex)
             {
@@ -934,9 +931,8 @@ namespace ADVANCEDSMSALL
 
             catch (Exception ex)
             {
-                Exception Ex = ex;
-                objlog.InsertLogTable("Sending SMS", "Error", "frmMain_Load()", Ex.StackTrace);
-                objclsLog.Write(Ex);
+                objlog.InsertLogTable("Sending SMS", "Error", "frmMain_Load()", ex.StackTrace);
+                objclsLog.Write(ex);
 
             }
             // Port detection runs in its own try block, so a failure to find or connect a port
@@ -951,9 +947,7 @@ namespace ADVANCEDSMSALL
             }
             catch (Exception ex)
             {
-                Exception Ex = ex;
-
-                objclsLog.Write(Ex);
+                objclsLog.Write(ex);
 
             }
 
@@ -1023,8 +1017,7 @@ namespace ADVANCEDSMSALL
             {
                 dtblockedList = new DataTable();
                 dtblockedList = objblocked.getBlockedList();
-                DataTable smsblockedlist = new DataTable();
-                smsblockedlist = dtblockedList.Copy();
+                DataTable smsblockedlist = dtblockedList.Copy();
                 smsblockedlist.DefaultView.RowFilter = "TypeofBlockedNumbers='N'";
                 btnRemoveDuplicatesforsendingsms.Items.Clear();
                 // ToTable() builds a new table on each loop check and on each read. The filter
@@ -1034,7 +1027,6 @@ namespace ADVANCEDSMSALL
                     btnRemoveDuplicatesforsendingsms.Items.Add(smsblockedlist.DefaultView.ToTable().Rows[i]["BlockedNumbers"].ToString());
                 }
 
-                 smsblockedlist = new DataTable();
                 smsblockedlist = dtblockedList.Copy();
                 // A fresh copy is filtered for 'S' numbers, which fill the scheduler's blocked
                 // list.

@@ -333,15 +333,14 @@ namespace ADVANCEDSMSALL
         private void bgwconnect_DoWork(object sender, DoWorkEventArgs e)
         {
             // A new, empty exception is written to the log before every connection attempt.
-            Exception ex = new Exception();
-            objclsLog.Write(ex);
+            objclsLog.Write(new Exception());
             try
             {
                 connectmobile(strportname);
             }
-            catch (Exception v)
+            catch (Exception ex)
             {
-                objclsLog.Write(v);
+                objclsLog.Write(ex);
             }
         }
         public void connectmobile(string portname)
@@ -353,7 +352,7 @@ namespace ADVANCEDSMSALL
                 // The stored field strportname is used for the port, not the portname argument;
                 // portname only names the core log file.
                 srv = new CService(strportname, 1, "", "");
-                srv.log.Level = (CLogger.LogLevel)10;
+                srv.log.Level = CLogger.LogLevel.LOG_ERROR;
                 // Mono: a port is a path (/dev/ttyUSB0), which made no file name and sent the log to
                 // the console; only its last part goes into the file name.
                 srv.log.SetStream(AppDomain.CurrentDomain.BaseDirectory + "Core_Log" + System.IO.Path.GetFileName(portname) + ".txt");
@@ -453,7 +452,6 @@ namespace ADVANCEDSMSALL
                                 // than ten characters throws here, and the catch below logs it.
                                 sendReport = ("    Sent To " + report.Destination + ", " + strdate.Substring(10, (intdate - 10)));
 
-                                // Sent and Failed only ever increase in the code shown.
                                 Sent++;
                                 // A sent report is stored twice: once as a sent detail with the
                                 // group and report type, and once in the stored-sent table with
