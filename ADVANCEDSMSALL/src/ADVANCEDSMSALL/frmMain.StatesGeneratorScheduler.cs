@@ -160,11 +160,11 @@ namespace ADVANCEDSMSALL
                 dgvStatesandProvider.Columns["StateName"].HeaderText = "State Name";
                 // A copy is bound to the provider combo so the distinct view below does not share
                 // the grid's table.
-                System.Data.DataTable xx = dtstatesandprovider.Copy();
+                System.Data.DataTable dtproviders = dtstatesandprovider.Copy();
                 cmbProvider.DataSource = null;
                 // ToTable(true, ...) keeps one row per distinct ProviderName, so a provider
                 // present in several states is listed once.
-                cmbProvider.DataSource = xx.DefaultView.ToTable(true, new string[] { "ProviderName" });
+                cmbProvider.DataSource = dtproviders.DefaultView.ToTable(true, new string[] { "ProviderName" });
                 cmbProvider.ValueMember = "ProviderName";
                 cmbProvider.DisplayMember = "ProviderName";
                 // Clearing the text leaves no provider preselected after rebinding.
@@ -481,7 +481,6 @@ namespace ADVANCEDSMSALL
                 // the distinct view is taken from the filtered table rather than from the full
                 // list.
                 System.Data.DataTable dt = dt1.DefaultView.ToTable().Copy();
-                dt1 = new DataTable();
 
                 dt1 = dt.DefaultView.ToTable(true, new string[] { "ProviderName" });
                 cboprovider.DataSource = null;
@@ -687,18 +686,18 @@ namespace ADVANCEDSMSALL
                                 strMobileNo = dgvSchedulerMobileNos.Rows[i].Cells[1].Value.ToString();
                             }
                         }
-                        // blnIsBlock true means the number is not blocked and will be saved. The
+                        // blnIsAllowed true means the number is not blocked and will be saved. The
                         // match is an exact string comparison, so "+91..." and a bare ten-digit
                         // entry do not match each other.
-                        bool blnIsBlock = true;
+                        bool blnIsAllowed = true;
                         for (int j = 0; j < lstSchedulerBlockedNumbers.Items.Count; j++)
                         {
                             if (strMobileNo == lstSchedulerBlockedNumbers.Items[j].ToString())
                             {
-                                blnIsBlock = false;
+                                blnIsAllowed = false;
                             }
                         }
-                        if (blnIsBlock)
+                        if (blnIsAllowed)
                         {
                             try
                             {
@@ -878,18 +877,18 @@ namespace ADVANCEDSMSALL
                     // A blocked number must be exactly ten characters; no digit check is made.
                     if (txtSchedulerMobileNo.Text.Length == 10)
                     {
-                        bool blnIsIndate = true;
+                        bool blnIsNew = true;
                         for (int i = 0; i < lstSchedulerBlockedNumbers.Items.Count; i++)
                         {
                             if (lstSchedulerBlockedNumbers.Items[i].ToString() == txtSchedulerMobileNo.Text)
                             {
-                                blnIsIndate = false;
+                                blnIsNew = false;
                             }
                         }
 
                         // A number already in the list is neither added again nor stored again,
                         // but the box is still cleared.
-                        if (blnIsIndate)
+                        if (blnIsNew)
                         {
                             lstSchedulerBlockedNumbers.Items.Add(txtSchedulerMobileNo.Text);
                             objblocked.InsertBlockedList(txtSchedulerMobileNo.Text, 'S');
@@ -947,15 +946,15 @@ namespace ADVANCEDSMSALL
                 {
                     if (txtMobileNo.Text.Length == 10)
                     {
-                        bool blnIsIndate = true;
+                        bool blnIsNew = true;
                         for (int i = 0; i < btnRemoveDuplicatesforsendingsms.Items.Count; i++)
                         {
                             if (btnRemoveDuplicatesforsendingsms.Items[i].ToString() == txtMobileNo.Text)
                             {
-                                blnIsIndate = false;
+                                blnIsNew = false;
                             }
                         }
-                        if (blnIsIndate)
+                        if (blnIsNew)
                         {
                             btnRemoveDuplicatesforsendingsms.Items.Add(txtMobileNo.Text);
                             objblocked.InsertBlockedList(txtMobileNo.Text, 'N');

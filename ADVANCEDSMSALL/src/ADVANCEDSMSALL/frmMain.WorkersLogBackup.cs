@@ -192,15 +192,15 @@ namespace ADVANCEDSMSALL
                     {
                         // A null cell is treated as an empty string, so all blank numbers count as
                         // duplicates of each other, and only the first blank row is kept.
-                        string value = dgvSchedulerMobileNos.Rows[i].Cells["SchedulerMobileNo"].Value == null ? "" : dgvSchedulerMobileNos.Rows[i].Cells["SchedulerMobileNo"].Value.ToString();
+                        string mobileno = dgvSchedulerMobileNos.Rows[i].Cells["SchedulerMobileNo"].Value == null ? "" : dgvSchedulerMobileNos.Rows[i].Cells["SchedulerMobileNo"].Value.ToString();
                         // j is not advanced after a removal, because the following rows shift up
                         // into index j. Advancing it would skip the row right after every removed
                         // duplicate.
                         for (int j = i + 1; j < dgvSchedulerMobileNos.Rows.Count; )
                         {
-                            string value2 = dgvSchedulerMobileNos.Rows[j].Cells["SchedulerMobileNo"].Value == null ? "" : dgvSchedulerMobileNos.Rows[j].Cells["SchedulerMobileNo"].Value.ToString();
+                            string nextmobileno = dgvSchedulerMobileNos.Rows[j].Cells["SchedulerMobileNo"].Value == null ? "" : dgvSchedulerMobileNos.Rows[j].Cells["SchedulerMobileNo"].Value.ToString();
                             // The new-row placeholder reads as blank too, but cannot be removed.
-                            if (value == value2 && !dgvSchedulerMobileNos.Rows[j].IsNewRow)
+                            if (mobileno == nextmobileno && !dgvSchedulerMobileNos.Rows[j].IsNewRow)
                             {
                                 dgvSchedulerMobileNos.Rows.Remove(dgvSchedulerMobileNos.Rows[j]);
                             }
@@ -232,13 +232,13 @@ namespace ADVANCEDSMSALL
                 {
                     if (!dgvAddressList.Rows[i].IsNewRow)
                     {
-                        string value = dgvAddressList.Rows[i].Cells["MobileNo"].Value == null ? "" : dgvAddressList.Rows[i].Cells["MobileNo"].Value.ToString();
+                        string mobileno = dgvAddressList.Rows[i].Cells["MobileNo"].Value == null ? "" : dgvAddressList.Rows[i].Cells["MobileNo"].Value.ToString();
                         // j stays in place when a row is removed, because the next row moves into
                         // that index.
                         for (int j = i + 1; j < dgvAddressList.Rows.Count; )
                         {
-                            string value2 = dgvAddressList.Rows[j].Cells["MobileNo"].Value == null ? "" : dgvAddressList.Rows[j].Cells["MobileNo"].Value.ToString();
-                            if (value == value2 && !dgvAddressList.Rows[j].IsNewRow)
+                            string nextmobileno = dgvAddressList.Rows[j].Cells["MobileNo"].Value == null ? "" : dgvAddressList.Rows[j].Cells["MobileNo"].Value.ToString();
+                            if (mobileno == nextmobileno && !dgvAddressList.Rows[j].IsNewRow)
                             {
                                 dgvAddressList.Rows.Remove(dgvAddressList.Rows[j]);
                             }
@@ -264,9 +264,9 @@ namespace ADVANCEDSMSALL
             {
                 // Widens the picked dates to whole days, from midnight of the "from" day to 11:59
                 // PM of the "to" day, so the end day is fully included.
-                DataTable dtScheduler = objlog.getLogTableDetails(DateTime.Parse(DateTime.Parse(dtpfromdateforlogtable.Text).ToShortDateString() + " 12:00 AM"), DateTime.Parse(DateTime.Parse(dtptodateforlogtable.Text).ToShortDateString() + " 11:59 PM"));
+                DataTable dtLog = objlog.getLogTableDetails(DateTime.Parse(DateTime.Parse(dtpfromdateforlogtable.Text).ToShortDateString() + " 12:00 AM"), DateTime.Parse(DateTime.Parse(dtptodateforlogtable.Text).ToShortDateString() + " 11:59 PM"));
                 dgvlogdetails.DataSource = null;
-                dgvlogdetails.DataSource = dtScheduler;
+                dgvlogdetails.DataSource = dtLog;
                 // This expects the returned table to have an UpdateReference column. If it is
                 // absent, the exception is caught and logged below.
                 dgvlogdetails.Columns["UpdateReference"].HeaderText = "Update Reference";
@@ -294,7 +294,7 @@ namespace ADVANCEDSMSALL
                     return;
                 }
                 txtlocation.Text = folderBrowserDialog1.SelectedPath;
-                int num = 0;
+                int row = 0;
                 dgvFileList.Rows.Clear();
                 // Lists every file in the chosen folder whose full path contains ".bak" anywhere,
                 // numbered from 1 in the first column.
@@ -303,9 +303,9 @@ namespace ADVANCEDSMSALL
                     if (str.Contains(".bak"))
                     {
                         dgvFileList.Rows.Add();
-                        dgvFileList.Rows[num].Cells[0].Value = num + 1;
-                        dgvFileList.Rows[num].Cells[1].Value = str;
-                        num++;
+                        dgvFileList.Rows[row].Cells[0].Value = row + 1;
+                        dgvFileList.Rows[row].Cells[1].Value = str;
+                        row++;
                     }
                 }
             }
@@ -325,26 +325,23 @@ namespace ADVANCEDSMSALL
                 // is reported through the catch.
                 if (txtlocation.Text != string.Empty)
                 {
-                    int num = 0;
-                    num = objbackup.Backup_Database(txtlocation.Text);
+                    int result = objbackup.Backup_Database(txtlocation.Text);
                     // Any return value above -2 is treated as success.
-                    if (num > -2)
+                    if (result > -2)
                     {
                         MessageBox.Show("Successfully backup created");
                     }
                 }
-                int num2 = 0;
+                int row = 0;
                 dgvFileList.Rows.Clear();
-                string[] files = Directory.GetFiles(txtlocation.Text);
-                for (int i = 0; i < files.Length; i++)
+                foreach (string source in Directory.GetFiles(txtlocation.Text))
                 {
-                    string source = files[i];
                     if (source.Contains(".bak"))
                     {
                         dgvFileList.Rows.Add();
-                        dgvFileList.Rows[num2].Cells[0].Value = num2 + 1;
-                        dgvFileList.Rows[num2].Cells[1].Value = source;
-                        num2++;
+                        dgvFileList.Rows[row].Cells[0].Value = row + 1;
+                        dgvFileList.Rows[row].Cells[1].Value = source;
+                        row++;
                     }
                 }
             }
@@ -359,7 +356,6 @@ namespace ADVANCEDSMSALL
         {
             try
             {
-                int num = 0;
                 // Acts only on clicks in the restore column. EndEdit commits any pending cell edit
                 // before the file name is read.
                 if (e.ColumnIndex == this.restore.Index)
@@ -367,10 +363,10 @@ namespace ADVANCEDSMSALL
                     dgvFileList.EndEdit();
                     if (dgvFileList.Rows[e.RowIndex].Cells["fileName"].Value.ToString().Contains(".bak"))
                     {
-                        num = objbackup.Restore_Database(dgvFileList.Rows[e.RowIndex].Cells["fileName"].Value.ToString());
+                        int result = objbackup.Restore_Database(dgvFileList.Rows[e.RowIndex].Cells["fileName"].Value.ToString());
                         // A return value above -2 counts as success. The application then exits,
                         // so the user must start it again after a restore.
-                        if (num > -2)
+                        if (result > -2)
                         {
                             MessageBox.Show(dgvFileList.Rows[e.RowIndex].Cells["fileName"].Value.ToString() + " File Restored successfully");
                             MessageBox.Show("Restart the System", "School Management System");
@@ -586,7 +582,7 @@ namespace ADVANCEDSMSALL
         {
             // Cycles the status colour through four steps on every text change (orange-red,
             // orange, navy, olive) and then wraps back to the first. Each step assigns the same
-            // bold font, made on the first change (a new one per change was never freed).
+            // bold font, made on the first change.
             Font bold = txtStatus.Font.Bold ? txtStatus.Font : new Font(this.Font, FontStyle.Bold);
             if (color == 0)
             {
@@ -743,8 +739,8 @@ namespace ADVANCEDSMSALL
             txtStatus.Text = "";
             txtmsgSingle.Text = "";
             txtmobilenosingle.Text = "";
-            // Resets the status counters that the status-change handler uses for the Sent,
-            // Pending, Failed and Sending labels.
+            // Resets the status counters; the status-change handler shows Sent and Failed from
+            // them.
             Sent = 0;
             Pending = 0;
             Failed = 0;
@@ -816,9 +812,9 @@ namespace ADVANCEDSMSALL
                 gboxclearlog.Visible = false;
                 try
                 {
-                    DataTable dtScheduler = objlog.getLogTableDetails(DateTime.Parse(DateTime.Parse(dtpfromdateforlogtable.Text).ToShortDateString() + " 12:00 AM"), DateTime.Parse(DateTime.Parse(dtptodateforlogtable.Text).ToShortDateString() + " 11:59 PM"));
+                    DataTable dtLog = objlog.getLogTableDetails(DateTime.Parse(DateTime.Parse(dtpfromdateforlogtable.Text).ToShortDateString() + " 12:00 AM"), DateTime.Parse(DateTime.Parse(dtptodateforlogtable.Text).ToShortDateString() + " 11:59 PM"));
                     dgvlogdetails.DataSource = null;
-                    dgvlogdetails.DataSource = dtScheduler;
+                    dgvlogdetails.DataSource = dtLog;
                     dgvlogdetails.Columns["UpdateReference"].HeaderText = "Update Reference";
                 }
                 catch (Exception ex)
@@ -846,9 +842,9 @@ namespace ADVANCEDSMSALL
             lblRowslatestsent.Visible = true;
             // Shows the stored sent-message history in the same grid that the log uses. The row
             // label is made visible only for this view.
-            DataTable dtScheduler = objclsstoresentsms.GetStoreSMS();
+            DataTable dtSentSms = objclsstoresentsms.GetStoreSMS();
             dgvlogdetails.DataSource = null;
-            dgvlogdetails.DataSource = dtScheduler;
+            dgvlogdetails.DataSource = dtSentSms;
         }
 
         private void DGVPendingGroupName_RowStateChanged(object sender, DataGridViewRowStateChangedEventArgs e)
