@@ -16,7 +16,7 @@ namespace ADVANCEDSMSALL
         /// Read once when the type is first used, so ports added later are not seen.
         /// </summary>
         private static string[] PortAll = System.IO.Ports.SerialPort.GetPortNames();
-        private static int z = -1;
+        private static int lastPortIndex = -1;
         private static string AvailablePort = "";
 
          private BackgroundWorker bgwr = new BackgroundWorker();
@@ -31,22 +31,23 @@ namespace ADVANCEDSMSALL
                {
                    try
                    {
-                       // z moves with each Add so that port[z] is the port just created.
-                       z++;
-                       port.Add(new SerialPort(PortAll[i].ToString()));
-                       port[z].Open();
-                       port[z].DiscardInBuffer();
-                       port[z].DiscardOutBuffer();
-                       port[z].Write("AT\r");
+                       // lastPortIndex moves with each Add, so that port[lastPortIndex] is the port just
+                       // created.
+                       lastPortIndex++;
+                       port.Add(new SerialPort(PortAll[i]));
+                       port[lastPortIndex].Open();
+                       port[lastPortIndex].DiscardInBuffer();
+                       port[lastPortIndex].DiscardOutBuffer();
+                       port[lastPortIndex].Write("AT\r");
                        // ReadExisting does not wait, so the modem is given time to answer first.
                        Thread.Sleep(500);
-                       string str2 = port[z].ReadExisting();
+                       string reply = port[lastPortIndex].ReadExisting();
 
-                       if (str2.Contains("OK"))
+                       if (reply.Contains("OK"))
                        {
-                           AvailablePort = PortAll[i].ToString();
+                           AvailablePort = PortAll[i];
                            MessageBox.Show(PortAll[i] + " Connected ");
-                           port[z].Close();
+                           port[lastPortIndex].Close();
                            return AvailablePort;
                        }
                    }
@@ -61,7 +62,7 @@ namespace ADVANCEDSMSALL
                    }
                    finally
                    {
-                       port[z].Close();
+                       port[lastPortIndex].Close();
                    }
                }
                return "";
@@ -75,8 +76,8 @@ namespace ADVANCEDSMSALL
                port[0].DiscardInBuffer();
                port[0].DiscardOutBuffer();
                port[0].Write("AT\r");
-               string str2 = port[0].ReadExisting();
-               if (str2.Contains("OK"))
+               string reply = port[0].ReadExisting();
+               if (reply.Contains("OK"))
                {
                }
            }

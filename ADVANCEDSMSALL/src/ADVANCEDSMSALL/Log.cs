@@ -98,7 +98,7 @@ namespace ADVANCEDSMSALL
                     param = sqlcmd.Parameters.Add("@todate", System.Data.SqlDbType.SmallDateTime);
                     param.Value = todate;
                     sqlconnection.Open();
-                    int result = sqlcmd.ExecuteNonQuery();
+                    sqlcmd.ExecuteNonQuery();
                     sqlconnection.Close();
 
                 }

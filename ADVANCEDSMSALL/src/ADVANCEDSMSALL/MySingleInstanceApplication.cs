@@ -19,8 +19,8 @@ namespace ADVANCEDSMSALL
         {
             // Any other process with this name is ended; comparing Ids keeps the current process
             // alive.
-            Process[] pName = Process.GetProcessesByName("PRISATRO");
-            foreach (Process prisaTroProcess in pName)
+            Process[] processes = Process.GetProcessesByName("PRISATRO");
+            foreach (Process prisaTroProcess in processes)
             {
                 if (prisaTroProcess.Id != Process.GetCurrentProcess().Id)
                 {

@@ -8,7 +8,7 @@ namespace ADVANCEDSMSALL
 {
     class backup
     {
-        private SqlConnection connection1;
+        private SqlConnection masterConnection;
         string connectionstring = Properties.Settings.Default.SMSAllNew1ConnectionString;
         public int Backup_Database(string Location)
         {
@@ -31,22 +31,21 @@ namespace ADVANCEDSMSALL
         public int Restore_Database(string backup)
         {
             int result = 0;
-            connection1 = new SqlConnection(new SqlConnectionStringBuilder(connectionstring) { InitialCatalog = "master" }.ConnectionString);
-            using (connection1)
+            masterConnection = new SqlConnection(new SqlConnectionStringBuilder(connectionstring) { InitialCatalog = "master" }.ConnectionString);
+            using (masterConnection)
             {
-                string file = backup;
                 SqlCommand command = new SqlCommand("USE [master]\n" + 
                                                     "ALTER DATABASE [SMSAllNew1] SET  SINGLE_USER WITH ROLLBACK IMMEDIATE\n" +
-                                                    "USE [master]",connection1);
+                                                    "USE [master]",masterConnection);
                 command.CommandText = command.CommandText + "RESTORE DATABASE [SMSAllNew1] FROM " +  
                                       "  DISK = @file" + " WITH  FILE = 1,  NOUNLOAD, STATS = 10";
-                command.Parameters.AddWithValue("@file", file);
+                command.Parameters.AddWithValue("@file", backup);
 
                 using (command)
                 {
-                    connection1.Open();
+                    masterConnection.Open();
                     result = command.ExecuteNonQuery();
-                    connection1.Close();
+                    masterConnection.Close();
                 }
             }
 

@@ -12,25 +12,21 @@ namespace ADVANCEDSMSALL
         public string GetAvailablePort()
         {
 
-            string[] a = System.IO.Ports.SerialPort.GetPortNames();
-            int length = a.Length - 1;
+            string[] portNames = System.IO.Ports.SerialPort.GetPortNames();
+            int lastIndex = portNames.Length - 1;
 
-            string portname = a[length].ToString();
-            int i = portname.Length;
-          String Number= portname.Substring(i - 1, 1);
-          bool numeric = AllNumeric(Number);
-          if (numeric == false)
+            string portname = portNames[lastIndex];
+            int nameLength = portname.Length;
+          String lastChar= portname.Substring(nameLength - 1, 1);
+          if (!AllNumeric(lastChar))
           {
-              portname = portname.Substring(0, i-1);
+              portname = portname.Substring(0, nameLength-1);
           }
             return portname;
         }
         private static bool AllNumeric(string inputString)
         {
-            if (All_Numeric_Regex.IsMatch(inputString))
-            { return true; }
-            else
-            { return false; }
+            return All_Numeric_Regex.IsMatch(inputString);
 
         }
 

@@ -51,10 +51,10 @@ namespace ADVANCEDSMSALL
                                if (Mob.Contains(","))
                                {
                                    string[] arr = Mob.Split(',');
-                                   string num = arr[0].ToString();
+                                   string firstNumber = arr[0];
                                    DataRow dr = dtFinal.NewRow();
                                    dr["Name"] = Name;
-                                   dr["MobileNo"] = num;
+                                   dr["MobileNo"] = firstNumber;
                                    dtFinal.Rows.Add(dr);
                                }
                            }

@@ -173,16 +173,16 @@ namespace ImporterAndExporter
                     ramu = ramu.OpenSubKey("Software\\Microsoft\\Office");
                     // Mono only: its registry has no Office key (both branches below save alike).
                     string[] subkeys = ramu == null ? new string[0] : ramu.GetSubKeyNames();
-                    bool flag = false;
+                    bool hasOffice14 = false;
                     for (int i = 0; i < subkeys.Length; i++)
                     {
-                        if (subkeys[i].ToString() == "14.0")
+                        if (subkeys[i] == "14.0")
                         {
-                            flag = true;
+                            hasOffice14 = true;
                             break;
                         }
                     }
-                    if (flag)
+                    if (hasOffice14)
                     {
                         excelworksheets.SaveAs(FileName, 56, System.Reflection.Missing.Value, System.Reflection.Missing.Value, 
                             System.Reflection.Missing.Value,
@@ -364,19 +364,19 @@ namespace ImporterAndExporter
         }
       void ExportFromListbox(string filepath,string TableName)
       {
-          ListBox dataGridView1 = (ListBox)GlobalClass.TargetControl;
+          ListBox listBox = (ListBox)GlobalClass.TargetControl;
           if (filepath.Contains(".mdb"))
           {
-              ExportToAccess(dataGridView1, filepath, TableName);
+              ExportToAccess(listBox, filepath, TableName);
           }
           else if (filepath.Contains(".xls"))
           {
 
-              ExportToExcel(dataGridView1, filepath);
+              ExportToExcel(listBox, filepath);
           }
           else
           {
-              ExportToTextFile(dataGridView1, filepath);
+              ExportToTextFile(listBox, filepath);
           }
       }
 

@@ -37,9 +37,7 @@ namespace ImporterAndExporter
                     string selectqry = getSelectQry(ColumnNames, TableName,SourceFile);
                     oleAdpObj = new OleDbDataAdapter(selectqry, oleConnObj);
                     dt = new DataTable();
-                    dt.Clear();
                     oleAdpObj.Fill(dt);
-                    DataTable objtbl = new DataTable();
 
                     dgview.Columns.Add("PersonName", "Name");
                     dgview.Columns.Add("MobileNo", "Mobile No");
@@ -109,25 +107,25 @@ namespace ImporterAndExporter
                             // StringSplitOptions.None keeps empty fields so positions stay fixed:
                             // "Ann,,987" has three fields.
                             fields = Rows[i].Split(new string[] { ColumnSeperator.ToString() }, StringSplitOptions.None);
-                            string[] array = new string[2];
+                            string[] cells = new string[2];
                             // A row shorter than an index gives an empty name or a null mobile
                             // cell instead of stopping the import.
                             try
                             {
-                                array[0] = fields[NamecolumnIndex - 1];
+                                cells[0] = fields[NamecolumnIndex - 1];
                             }
                             catch
                             {
-                                array[0] = "";
+                                cells[0] = "";
                             }
                             try
                             {
-                                array[1] = fields[MobileNoColumnIndex - 1];
+                                cells[1] = fields[MobileNoColumnIndex - 1];
                             }
                             catch
                             {
                             }
-                            dgview.Rows.Add(array);
+                            dgview.Rows.Add(cells);
                         }
                         else
                             dgview.Rows.Add("", Rows[i]);
@@ -161,11 +159,11 @@ namespace ImporterAndExporter
             dgview.Columns.Clear();
         }
 
-        private bool CheckNullValues(DataGridView dgview, string SourceFile, string RowSeperator, int NoOfColumns)
+        private bool CheckNullValues(DataGridView dgview, string SourceFile, string RowSeperator, int MobileNoColumnIndex)
         {
             if (dgview != null && File.Exists(SourceFile) && RowSeperator != null)
             {
-                if (RowSeperator.Length > 0 && NoOfColumns > 0)
+                if (RowSeperator.Length > 0 && MobileNoColumnIndex > 0)
                 {
                         return true;
                 }
@@ -315,7 +313,7 @@ namespace ImporterAndExporter
         private string getSelectQry(string[] ColumnNames, string TableName,string SourceFile)
         {
             // Only .xls is treated as Excel here; .xlsx and .mdb use TableName as given.
-            bool isExcel = SourceFile.EndsWith(".xls",StringComparison.OrdinalIgnoreCase) ? true : false;
+            bool isExcel = SourceFile.EndsWith(".xls",StringComparison.OrdinalIgnoreCase);
             string query = "Select ";
             foreach(string column in ColumnNames)
             {
@@ -329,9 +327,9 @@ namespace ImporterAndExporter
                     // sheet, so "[Sheet1$]" becomes `Sheet1$`.
                     string table=TableName.TrimEnd(']', '$','`');
                     
-                    string table2 = table.TrimStart('[', '`');
+                    string sheet = table.TrimStart('[', '`');
 
-                query =query + "`"+table2+"$`";
+                query =query + "`"+sheet+"$`";
                 // Applies to the whole query, so "[Name]" in the column list also becomes `Name`.
                 query = query.Replace('[', '`');
                 query = query.Replace(']', '`');
@@ -349,9 +347,9 @@ namespace ImporterAndExporter
             {
                 string table = TableName.TrimEnd(']', '$', '`');
                     
-                string table2 = table.TrimStart('[', '`');
+                string sheet = table.TrimStart('[', '`');
 
-                    selectqry = "Select " +ColumnName+"  from  `" + table2 + "$`";
+                    selectqry = "Select " +ColumnName+"  from  `" + sheet + "$`";
 
                 selectqry = selectqry.Replace('[', '`');
                 selectqry = selectqry.Replace(']', '`');

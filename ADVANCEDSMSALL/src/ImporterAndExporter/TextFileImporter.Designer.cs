@@ -43,11 +43,11 @@ namespace ImporterAndExporter
             this.label2 = new System.Windows.Forms.Label();
             this.nmrTgtPos = new System.Windows.Forms.NumericUpDown();
             this.label4 = new System.Windows.Forms.Label();
-            this.nmrNoOfColumns = new System.Windows.Forms.NumericUpDown();
+            this.nmrNameColumnIndex = new System.Windows.Forms.NumericUpDown();
             this.label1 = new System.Windows.Forms.Label();
             this.gp.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nmrTgtPos)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.nmrNoOfColumns)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nmrNameColumnIndex)).BeginInit();
             this.SuspendLayout();
             // 
             // gp
@@ -61,7 +61,7 @@ namespace ImporterAndExporter
             this.gp.Controls.Add(this.label2);
             this.gp.Controls.Add(this.nmrTgtPos);
             this.gp.Controls.Add(this.label4);
-            this.gp.Controls.Add(this.nmrNoOfColumns);
+            this.gp.Controls.Add(this.nmrNameColumnIndex);
             this.gp.Controls.Add(this.label1);
             this.gp.Location = new System.Drawing.Point(11, 12);
             this.gp.Name = "gp";
@@ -215,23 +215,23 @@ namespace ImporterAndExporter
             this.label4.TabIndex = 0;
             this.label4.Text = "Mobile No Index";
             // 
-            // nmrNoOfColumns
+            // nmrNameColumnIndex
             // 
-            this.nmrNoOfColumns.Location = new System.Drawing.Point(135, 80);
-            this.nmrNoOfColumns.Maximum = new decimal(new int[] {
+            this.nmrNameColumnIndex.Location = new System.Drawing.Point(135, 80);
+            this.nmrNameColumnIndex.Maximum = new decimal(new int[] {
             10,
             0,
             0,
             0});
-            this.nmrNoOfColumns.Minimum = new decimal(new int[] {
+            this.nmrNameColumnIndex.Minimum = new decimal(new int[] {
             1,
             0,
             0,
             0});
-            this.nmrNoOfColumns.Name = "nmrNoOfColumns";
-            this.nmrNoOfColumns.Size = new System.Drawing.Size(58, 20);
-            this.nmrNoOfColumns.TabIndex = 1;
-            this.nmrNoOfColumns.Value = new decimal(new int[] {
+            this.nmrNameColumnIndex.Name = "nmrNameColumnIndex";
+            this.nmrNameColumnIndex.Size = new System.Drawing.Size(58, 20);
+            this.nmrNameColumnIndex.TabIndex = 1;
+            this.nmrNameColumnIndex.Value = new decimal(new int[] {
             1,
             0,
             0,
@@ -261,13 +261,13 @@ namespace ImporterAndExporter
             this.gp.ResumeLayout(false);
             this.gp.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nmrTgtPos)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.nmrNoOfColumns)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nmrNameColumnIndex)).EndInit();
             this.ResumeLayout(false);
 
         }
         #endregion
         private GroupBox gp;
-        private NumericUpDown nmrNoOfColumns;
+        private NumericUpDown nmrNameColumnIndex;
         private Label label1;
         private ComboBox cboColSeperator;
         private ComboBox cboRowSeperator;

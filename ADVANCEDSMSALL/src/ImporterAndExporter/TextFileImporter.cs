@@ -47,7 +47,7 @@ namespace ImporterAndExporter
 
             if (GlobalClass.TargetControl is DataGridView)
             {
-                objImporter.ImportTextFile((DataGridView)GlobalClass.TargetControl, GlobalClass.FilePath, rowSeperator, colseperator, (int)nmrNoOfColumns.Value,(int)nmrTgtPos.Value);
+                objImporter.ImportTextFile((DataGridView)GlobalClass.TargetControl, GlobalClass.FilePath, rowSeperator, colseperator, (int)nmrNameColumnIndex.Value,(int)nmrTgtPos.Value);
             }
             else if (GlobalClass.TargetControl is ListBox)
             {
@@ -65,7 +65,7 @@ namespace ImporterAndExporter
         private void TextFileImporter_Activated(object sender, EventArgs e)
         {
             nmrTgtPos.Enabled = true;
-            nmrNoOfColumns.Enabled = true;
+            nmrNameColumnIndex.Enabled = true;
             cboRowSeperator.Text = "ENTER";
             cboColSeperator.Text = ",";
         }

@@ -165,12 +165,12 @@ namespace ImporterAndExporter
                 try
                 {
                     DataGridView dgv = (DataGridView)GlobalClass.TargetControl;
-                    // The local x and y hide the layout fields of the same names. y starts at 1,
-                    // so the first extra column lands at index 2, after name and mobile number.
-                    int x = lstcbo.Count + 2;
+                    // lastIndex starts at 1, so the first extra column lands at index 2, after name
+                    // and mobile number.
+                    int nameCount = lstcbo.Count + 2;
 
-                    int y = 1;
-                    string[] names = new string[x];
+                    int lastIndex = 1;
+                    string[] names = new string[nameCount];
                     // Brackets let column names with spaces or reserved words pass through as
                     // identifiers.
                     names[0] = "[" + cboNameColumn.Text + "]";
@@ -179,7 +179,7 @@ namespace ImporterAndExporter
                     {
                         if (cb.Text.Trim().Length > 0)
                         {
-                            names[++y] = "[" + cb.Text + "]";
+                            names[++lastIndex] = "[" + cb.Text + "]";
                         }
                     }
 
@@ -202,9 +202,9 @@ namespace ImporterAndExporter
 
                 try
                 {
-                    ListBox dgv = (ListBox)GlobalClass.TargetControl;
+                    ListBox listBox = (ListBox)GlobalClass.TargetControl;
                     // For a ListBox target only the mobile-number column is imported.
-                    im.ImportMe(dgv, GlobalClass.FilePath, cboTableName.Text, "[" + cboPhNumberColumn.Text + "]");
+                    im.ImportMe(listBox, GlobalClass.FilePath, cboTableName.Text, "[" + cboPhNumberColumn.Text + "]");
                 }
                 catch (Exception Ex) when (Ex is OleDbException || Ex is NotSupportedException)
                 {

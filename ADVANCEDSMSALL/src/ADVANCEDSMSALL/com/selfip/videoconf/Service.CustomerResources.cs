@@ -94,18 +94,18 @@ namespace ADVANCEDSMSALL.com.selfip.videoconf {
         
         /// <summary>
         /// This runs through the SendOrPostCallback that InvokeAsync was given, after the call has
-        /// finished, failed or been cancelled. If no handler is attached to ea, the result is
-        /// dropped without any notice.
+        /// finished, failed or been cancelled. If no handler is attached to
+        /// addcustomerresourcesCompleted, the result is dropped without any notice.
         /// </summary>
         private void OnaddcustomerresourcesOperationCompleted(object arg) {
-            if ((this.ea != null)) {
+            if ((this.addcustomerresourcesCompleted != null)) {
                 // The framework always passes an InvokeCompletedEventArgs to this callback, so the
                 // cast holds for every call that came through InvokeAsync.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Error and Cancelled are passed on unchanged. A handler must check them before it
                 // reads the result, since Results may not hold a value when the call failed or was
                 // cancelled.
-                this.ea(this, new addcustomerresourcesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.addcustomerresourcesCompleted(this, new addcustomerresourcesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -144,13 +144,13 @@ namespace ADVANCEDSMSALL.com.selfip.videoconf {
         }
         
         /// <summary>
-        /// A handler must be attached to eb before the call completes. If eb is null at completion,
-        /// the outcome is lost.
+        /// A handler must be attached to getcutomerresourcesCompleted before the call completes.
+        /// If it is null at completion, the outcome is lost.
         /// </summary>
         private void OngetcutomerresourcesOperationCompleted(object arg) {
-            if ((this.eb != null)) {
+            if ((this.getcutomerresourcesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eb(this, new getcutomerresourcesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getcutomerresourcesCompleted(this, new getcutomerresourcesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

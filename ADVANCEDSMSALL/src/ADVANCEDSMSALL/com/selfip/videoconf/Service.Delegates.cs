@@ -10,9 +10,9 @@ namespace ADVANCEDSMSALL.com.selfip.videoconf {
         
         private System.Threading.SendOrPostCallback getcutomerresourcesOperationCompleted;
         
-        public event addcustomerresourcesCompletedEventHandler ea;
+        public event addcustomerresourcesCompletedEventHandler addcustomerresourcesCompleted;
         
-        public event getcutomerresourcesCompletedEventHandler eb;
+        public event getcutomerresourcesCompletedEventHandler getcutomerresourcesCompleted;
     }
     
     public delegate void deleteEmployeeSalesDetailsCompletedEventHandler(object sender, AsyncCompletedEventArgs e);
