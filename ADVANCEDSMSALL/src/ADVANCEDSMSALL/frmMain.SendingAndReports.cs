@@ -426,7 +426,7 @@ namespace ADVANCEDSMSALL
                         {
                             // A number is accepted only if it has exactly 10 characters. Typing is
                             // already limited to digits, so this means 10 digits.
-                            if (strmobileno.Length.ToString() != "10")
+                            if (strmobileno.Length != 10)
                             {
                                 lblErrorMsg.Text = " Please Enter Valid MobileNo";
                                 e.Cancel = true;
