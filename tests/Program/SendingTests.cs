@@ -14,8 +14,8 @@ using Xunit;
 namespace Tests.Program
 {
     /// <summary>
-    /// The sending tab's jobs (P2 to P7) through frmMain's handlers, with the GSM modem and SQL
-    /// Server stand-ins running.
+    /// The sending tab (connect, send, single SMS, report, blocked and pending numbers) through
+    /// frmMain's handlers, with the GSM modem and SQL Server stand-ins running.
     /// </summary>
     [Collection("Program database")]
     public class SendingTests : IClassFixture<SendingForm>

@@ -11,8 +11,8 @@ using Xunit;
 namespace Tests.Program
 {
     /// <summary>
-    /// The jobs of the other tabs (P8 to P14: templates, groups, states and providers, the number
-    /// generator, the scheduler, the log, backup) through frmMain's handlers, with the GSM modem
+    /// The other tabs (templates, groups, states and providers, the number generator, the
+    /// scheduler, the log, backup) through frmMain's handlers, with the GSM modem
     /// and SQL Server stand-ins running.
     /// </summary>
     [Collection("Program database")]
